@@ -92,4 +92,16 @@ public class StartTests : ClientContext
         var welcome = Render<Governance.Web.Client.Pages.Welcome>();
         welcome.WaitForAssertion(() => Assert.Equal("Board papers", welcome.Find("h3").TextContent));
     }
+
+    [Fact]
+    public void EveryStylesheetOfTheStartPageIsServed()
+    {
+        var index = Http.GetStringAsync("/").Result;
+        var sheets = System.Text.RegularExpressions.Regex.Matches(index, "rel=\"stylesheet\" href=\"([^\"]+)\"").Select(m => m.Groups[1].Value).ToList();
+
+        Assert.Contains("lib/open-iconic/font/css/open-iconic-bootstrap.min.css", sheets);
+        Assert.Contains("lib/@fortawesome/fontawesome-free/css/all.min.css", sheets);
+        Assert.All(sheets, href => Assert.True(Http.GetAsync(href).Result.IsSuccessStatusCode, href));
+        Assert.True(Http.GetAsync("lib/open-iconic/font/fonts/open-iconic.woff").Result.IsSuccessStatusCode);
+    }
 }
