@@ -129,7 +129,7 @@ public class RecordsTests : ClientContext
         page.WaitForAssertion(() => Assert.Equal("Publish the approved minutes", Store.FindRecord(id).TextFields.Single().Value));
         Assert.Contains(Store.AuditTrail, a => a.ObjectId == id && a.Values.Any(v => v.PreviousValue == "Publish the minutes" && v.Value == "Publish the approved minutes"));
 
-        var open = JSInterop.Setup<object>("open", _ => true);
+        var open = JSInterop.SetupVoid("open", _ => true);
         Click(page, "Add action");
         page.WaitForAssertion(() => Assert.Equal($"/entity/{Actions}/newrecord?PrePopLinks={id}", open.Invocations.Single().Arguments[0]));
 
@@ -143,6 +143,42 @@ public class RecordsTests : ClientContext
         add.WaitForAssertion(() => Assert.Equal(2, StoredActions.Count));
         var action = StoredActions.Single(r => r.RecordId != id).RecordId.Value;
         add.WaitForAssertion(() => Assert.Equal(new[] { action }, Store.LinkedRecordIds(id)));
+    }
+
+    [Fact]
+    public void AnImageFieldsPictureIsUploadedOnTheRecordPageSavedAndCleared()
+    {
+        SignIn();
+        var entity = Http.GetFromJsonAsync<Governance.ViewModel.ManageEntities.EntityEditViewModel>($"api/entity/{Actions}").Result;
+        entity.Fields.Add(new Governance.ViewModel.ManageEntities.EntityFieldEditViewModel { FieldName = "Photo", DataTypeId = Governance.ViewModel.Constants.DataTypes.Image.ToString(), FieldGroupId = entity.Fields.First().FieldGroupId });
+        Http.PostAsJsonAsync("api/entity", entity).Result.EnsureSuccessStatusCode();
+        var id = CreateAction("Fit new signs", Open);
+
+        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
+            .FindComponent<EditEntityRecord>();
+        page.WaitForComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[] { 137, 80, 78, 71 }, "sign.png", contentType: "image/png"));
+        page.WaitForElement(".record-file-upload img");
+        Click(page, "Save");
+        page.WaitForAssertion(() => Assert.Equal(new byte[] { 137, 80, 78, 71 }, Store.RecordImages[Guid.Parse(Store.FindRecord(id).ImageFields.Single().Value)].Bytes));
+
+        page.Find(".record-file-upload button").Click();
+        Click(page, "Save");
+        page.WaitForAssertion(() => Assert.Null(Store.FindRecord(id).ImageFields.Single().Value));
+    }
+
+    [Fact]
+    public void TheRecordFormShowsTheRecordsLinks()
+    {
+        SignIn();
+        var id = CreateAction("Approve the budget", Open);
+        foreach (var title in new[] { "Order the chairs", "Book the hall" })
+        {
+            Http.PostAsJsonAsync($"api/linked-entities/add?recordId={id}", new Governance.ViewModel.LinkedEntities.AddLinkedEntityViewModel { Id = CreateAction(title, Open), EntityTypeId = Actions }).Result.EnsureSuccessStatusCode();
+        }
+
+        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
+            .FindComponent<EditEntityRecord>();
+        page.WaitForAssertion(() => Assert.Equal(new[] { "Book the hall", "Order the chairs" }, page.FindAll("label.field-name + a").Select(a => a.TextContent).Order()));
     }
 
     [Fact]

@@ -378,10 +378,11 @@ namespace Governance.Web.Components
 
                 if (Record.RecordId != null)
                 {
-                    // Documents are fetched only for saved records; a new record has no id, so the
-                    // list stays as it was.
+                    // Documents and links are fetched only for saved records; a new record has no
+                    // id, so the lists stay as they were.
                     GridViewModel<DocumentAttachmentViewModel> documents = await GaDocDataService.GetDocumentsAttachedToAbstractType((Guid)Record.RecordId, Constants.GaDocExternalEntityTypes.MonarchRecord, "", "", 0, int.MaxValue);
                     DocumentAttachments = documents.Items.ToList();
+                    LinkedEntities = await Http.GetFromJsonAsync<LinkedEntitiesEditViewModel>($"/api/linked-entities?recordId={Record.RecordId}&entityIdToFilter=");
                 }
 
                 // Mandatory and display flags are derived from current values only after Fields is

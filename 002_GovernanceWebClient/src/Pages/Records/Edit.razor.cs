@@ -210,7 +210,7 @@ public class EditEntityRecord : FluxorComponent
     {
         // This opens a new browser tab for a new record in the actions entity, with this record
         // passed in PrePopLinks.
-        await JSRuntime.InvokeAsync<object>(
+        await JSRuntime.InvokeVoidAsync(
             "open", 
             $"/entity/{AppSettingsSvc.Settings.ActionsEntityId}/newrecord?PrePopLinks={Record.RecordId}", 
             "_blank");
@@ -218,7 +218,7 @@ public class EditEntityRecord : FluxorComponent
 
     public async Task ShowActions()
     {
-        await JSRuntime.InvokeAsync<object>(
+        await JSRuntime.InvokeVoidAsync(
             "open", 
             $"/linked-entities/{Record.RecordId}?EntityIdFilter={AppSettingsSvc.Settings.ActionsEntityId}",
             "_blank");
