@@ -165,6 +165,8 @@ public class AuditTests : ClientContext
 
         SignIn();
         var id = CreateAction("Publish the minutes");
+        // Every user reads the Actions; this record moves to an entity that no role of the reader gives.
+        Store.FindRecord(id).EntityId = Guid.NewGuid();
         SignIn("reader", "Secret!23");
         Assert.Equal(HttpStatusCode.NotFound, Http.GetAsync($"api/audit/record/{id}").Result.StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, Http.GetAsync($"api/audit/entity/{Actions}").Result.StatusCode);

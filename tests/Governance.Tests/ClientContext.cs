@@ -70,9 +70,12 @@ public abstract class ClientContext : BunitContext
     protected void SignIn(string userName = AdminName, string password = AdminPassword)
     {
         var login = Render<Login>();
-        login.Find("#username").Change(userName);
-        login.Find("#password").Change(password);
-        login.Find("form").Submit();
+        login.InvokeAsync(() =>
+        {
+            login.Find("#username").Change(userName);
+            login.Find("#password").Change(password);
+            login.Find("form").Submit();
+        });
         login.WaitForAssertion(() => Assert.Equal(userName, Services.GetRequiredService<IState<PrincipalState>>().Value.Principal?.Name));
     }
 

@@ -271,29 +271,40 @@ public class RecordsTests : ClientContext
         var page = Render<EntityRecords>(p => p.Add(x => x.EntityId, Actions.ToString()));
         page.WaitForAssertion(() => Assert.Contains("Chase the auditors", page.Markup));
         Assert.DoesNotContain("Book the room", page.Markup);
+        var filter = page.FindAll("thead th").First(th => th.TextContent.StartsWith("Currently Allocated To")).QuerySelector("select");
+        Assert.Equal(AdminName, filter.QuerySelector($"option[value='{filter.GetAttribute("value")}']").TextContent);
+
+        // A sort reloads the list through the kept filter.
+        page.InvokeAsync(() => page.FindAll("thead th").First(th => th.TextContent == "Title").QuerySelector("span.oi").Click());
+        page.WaitForAssertion(() => Assert.NotNull(page.Find("thead span.oi-caret-top")));
+        page.WaitForAssertion(() => Assert.Single(page.FindAll(".grid tbody tr")));
+        Assert.Contains("Chase the auditors", page.Find(".grid tbody").TextContent);
     }
 
     [Fact]
-    public void ARoleSeesAndChangesOnlyTheEntitiesItsPermissionsAllow()
+    public void ARoleSeesAndChangesOnlyTheEntitiesItsPermissionsAllowAndEveryUserReadsTheActions()
     {
-        var reader = new Governance.Api.Store.StoredUser { UserId = Guid.NewGuid(), UserName = "reader", FirstName = "Rita", LastName = "Reader", Email = "rita@example.org", Roles = { "User" } };
-        Store.SetPassword(reader, "Reader!1");
-        Store.Users.Add(reader);
-        var login = Render<Login>();
-        login.Find("#username").Change("reader");
-        login.Find("#password").Change("Reader!1");
-        login.Find("form").Submit();
-        login.WaitForAssertion(() => Assert.NotNull(Services.GetRequiredService<IState<PrincipalState>>().Value.Principal));
+        AddUser("reader", "User");
+        var risks = Guid.NewGuid();
+        Store.Entities.Add(new Governance.ViewModel.ManageEntities.EntityEditViewModel { EntityId = risks, EntityName = "Risks", Fields = new(), FieldGroups = new() });
+        SignIn("reader", Password);
 
-        Assert.Equal(System.Net.HttpStatusCode.NotFound, Http.GetAsync($"api/records/dash?entityId={Actions}").Result.StatusCode);
+        // The landing page: the Actions list of a user that no role gives any entity.
+        JSInterop.Setup<Radzen.Blazor.Rendering.Rect>("Radzen.createChart", _ => true).SetResult(new Radzen.Blazor.Rendering.Rect { Width = 300, Height = 200 });
+        Services.GetRequiredService<NavigationManager>().NavigateTo($"entity/{Actions}/records?mylist=true&filter=true");
+        var page = Render<EntityRecords>(p => p.Add(x => x.EntityId, Actions.ToString()));
+        page.WaitForAssertion(() => Assert.Contains("No records found", page.Markup));
 
-        Store.EntityPermissions[Store.FindRole("User").RoleId] = new() { new() { PermissionId = Guid.NewGuid(), EntityId = Actions.ToString(), PermissionTypeId = Governance.Utilities.Constants.PermissionTypeId.View.ToString() } };
-        Assert.True(Http.GetAsync($"api/records/dash?entityId={Actions}").Result.IsSuccessStatusCode);
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, Http.GetAsync($"api/records/dash?entityId={risks}").Result.StatusCode);
+        Assert.Empty(Http.PostAsJsonAsync($"api/linked-entities/workflow-linking/search?entityId={risks}", new GridOptionsViewModel()).Result.Content.ReadFromJsonAsync<List<Governance.ViewModel.Workflows.WorkflowLinkOptionViewModel>>().Result);
         Assert.True(Http.GetFromJsonAsync<RecordGridViewModel>($"api/records?entityId={Actions}").Result.ReadOnly);
         var blank = Http.GetFromJsonAsync<RecordEditViewModel>($"api/newrecord?entityId={Actions}").Result;
         Assert.True(blank.ReadOnly);
         var saved = Http.PostAsJsonAsync("api/newrecord", blank).Result.Content.ReadFromJsonAsync<ActionResultViewModel<ItemId>>().Result;
         Assert.False(saved.OK);
         Assert.DoesNotContain(Store.Records, r => r.EntityId == Actions);
+
+        Store.EntityPermissions[Store.FindRole("User").RoleId] = new() { new() { PermissionId = Guid.NewGuid(), EntityId = risks.ToString(), PermissionTypeId = Governance.Utilities.Constants.PermissionTypeId.View.ToString() } };
+        Assert.True(Http.GetAsync($"api/records/dash?entityId={risks}").Result.IsSuccessStatusCode);
     }
 }

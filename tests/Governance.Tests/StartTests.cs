@@ -17,9 +17,12 @@ public class StartTests : ClientContext
     private IRenderedComponent<Login> SubmitSignIn(string userName, string password)
     {
         var login = Render<Login>();
-        login.Find("#username").Change(userName);
-        login.Find("#password").Change(password);
-        login.Find("form").Submit();
+        login.InvokeAsync(() =>
+        {
+            login.Find("#username").Change(userName);
+            login.Find("#password").Change(password);
+            login.Find("form").Submit();
+        });
         return login;
     }
 
@@ -54,14 +57,32 @@ public class StartTests : ClientContext
         login.WaitForElement("#token");
         var token = Store.SentEmails.Single().AdditionalInformation["Body"][^6..];
 
-        login.Find("#token").Change(token == "000000" ? "111111" : "000000");
-        login.Find("form").Submit();
+        login.InvokeAsync(() =>
+        {
+            login.Find("#token").Change(token == "000000" ? "111111" : "000000");
+            login.Find("form").Submit();
+        });
         messages.WaitForAssertion(() => Assert.Contains("Incorrect token provided", messages.Markup));
         Assert.Null(Principal.Value.Principal);
 
-        login.Find("#token").Change(token);
-        login.Find("form").Submit();
+        login.InvokeAsync(() =>
+        {
+            login.Find("#token").Change(token);
+            login.Find("form").Submit();
+        });
         login.WaitForAssertion(() => Assert.Equal(AdminName, Principal.Value.Principal?.Name));
+    }
+
+    [Fact]
+    public void ANewTabOfTheBrowserStartsWithTheSignedInUser()
+    {
+        SignIn();
+        var kept = JSInterop.Invocations["localStorage.setItem"].Single().Arguments;
+        JSInterop.Setup<string>("localStorage.getItem", kept[0]).SetResult((string)kept[1]);
+
+        // A new tab has a principal service of its own, which reads what every tab of the browser shares.
+        using var tab = Services.CreateScope();
+        Assert.Equal("Grace Admin", tab.ServiceProvider.GetRequiredService<Governance.Web.Client.Services.PrincipalService>().Load().Result.FullName);
     }
 
     [Fact]

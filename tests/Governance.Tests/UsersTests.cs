@@ -196,21 +196,20 @@ public class UsersTests : ClientContext
 
         page.Find("button.btn-primary").Click();
         Enter(page, "#permission-entity", ActionsEntityId.ToString());
-        Enter(page, "#permission-type", PermissionTypeId.View.ToString());
+        Enter(page, "#permission-type", PermissionTypeId.Modify.ToString());
         page.Find(".modal form").Submit();
-        Assert.Contains("Read Only", Row(page, "Actions").TextContent);
-        Assert.Null(Store.EntityPermission(reader, ActionsEntityId));
+        Assert.Contains("Modify", Row(page, "Actions").TextContent);
+        Assert.False(Store.CanModify(reader, ActionsEntityId));
 
         Click(page.Find(".list-group"), "Save");
         messages.WaitForAssertion(() => Assert.Contains("Permissions for role User saved", messages.Markup));
-        Assert.Equal(PermissionTypeId.View, Store.EntityPermission(reader, ActionsEntityId));
-        Assert.False(Store.CanModify(reader, ActionsEntityId));
+        Assert.True(Store.CanModify(reader, ActionsEntityId));
     }
 
     [Fact]
-    public void PermissionIsTheWidestOfTheUsersRolesAndFullForAdmins()
+    public void PermissionIsTheWidestOfTheUsersRolesAndFullForAdminsAndEveryUserViewsTheActions()
     {
-        var entityId = ActionsEntityId;
+        var entityId = Guid.NewGuid();
         var setting = (Guid type) => new List<EntityPermissionSetting> { new() { EntityId = entityId.ToString(), PermissionTypeId = type.ToString() } };
         Store.EntityPermissions[Store.FindRole("User").RoleId] = setting(PermissionTypeId.View);
         Store.EntityPermissions[Store.FindRole("EV").RoleId] = setting(PermissionTypeId.Modify);
@@ -220,6 +219,7 @@ public class UsersTests : ClientContext
         Assert.Equal(PermissionTypeId.Modify, Store.EntityPermission(AddUser("both", "User", "EV"), entityId));
         Assert.Equal(PermissionTypeId.Modify, Store.EntityPermission(Store.FindUser(AdminName), entityId));
         Assert.Null(Store.EntityPermission(AddUser("viewer2", "User"), Guid.NewGuid()));
+        Assert.Equal(PermissionTypeId.View, Store.EntityPermission(Store.FindUser("nobody"), ActionsEntityId));
     }
 
     [Fact]

@@ -16,10 +16,10 @@ public partial class WorkflowsTests
 {
     private static void ClickInModal(IRenderedComponent<IComponent> page, string modalTitle, string text)
     {
-        IElement target = null;
-        page.WaitForAssertion(() => target = page.FindAll(".modal-content").First(m => m.QuerySelector(".modal-title")?.TextContent == modalTitle)
-            .QuerySelectorAll(".modal-footer button").First(b => b.TextContent.Trim() == text));
-        target.Click();
+        IElement Target() => page.FindAll(".modal-content").First(m => m.QuerySelector(".modal-title")?.TextContent == modalTitle)
+            .QuerySelectorAll(".modal-footer button").First(b => b.TextContent.Trim() == text);
+        page.WaitForAssertion(() => Target());
+        page.InvokeAsync(() => Target().Click());
     }
 
     private IRenderedComponent<WorkflowTasks> OpenTask(string title)
@@ -104,6 +104,36 @@ public partial class WorkflowsTests
 
         Click(page, ".modal-body", "Delete");
         page.WaitForAssertion(() => Assert.Empty(workflow.Links));
+    }
+
+    [Fact]
+    public void AUserThatNoRoleGivesAnEntityLinksAnActionToATaskAndCompletesIt()
+    {
+        var bob = AddUser("bob", "User");
+        var template = AddTemplate(AddTeam("Reviewers", bob));
+        template.RolesThatCanStartWorkflow.Add(RoleId("User"));
+        var workflow = Start(template, "bob");
+        var drill = AddAction("Fire drill");
+        var review = workflow.Tasks.Single();
+        Store.TakeOwnership(review.WorkflowTaskId, bob);
+        Store.CompleteTask(new TaskCompleteRequestViewModel
+        {
+            WorkflowTaskId = review.WorkflowTaskId, WorkflowOutcomeId = template.WorkflowTaskTemplates.First().TaskOutcomes.First().WorkflowTaskOutcomeId
+        }, bob);
+        SignIn("bob", Password);
+        var page = OpenTask("Sign off");
+
+        page.WaitForAssertion(() => Assert.Contains(page.FindComponents<GA.Shared.UI.Blazor.GaDropdownInput<WorkflowLinkOptionViewModel, Guid?>>().Single().Instance.Data, o => o.EntityId == drill.RecordId));
+        Choose<WorkflowLinkOptionViewModel, Guid?>(page, "Actions", drill.RecordId);
+        Click(page, ".modal-body", "Link To Workflow");
+        page.WaitForAssertion(() => Assert.Equal(drill.RecordId, workflow.Links.Single().EntityId));
+        Settle(page);
+        Click(page, ".modal-footer", "Task Completed...");
+        page.WaitForState(() => page.FindComponents<RadzenRadioButtonList<Guid>>().Count == 1);
+        var outcomes = page.FindComponent<RadzenRadioButtonList<Guid>>();
+        outcomes.InvokeAsync(() => outcomes.Instance.ValueChanged.InvokeAsync(template.WorkflowTaskTemplates.Last().TaskOutcomes.Single().WorkflowTaskOutcomeId));
+        Click(page, ".modal-footer", "Confirm");
+        page.WaitForAssertion(() => Assert.Equal((int)WorkflowTaskStatus.Complete, workflow.Tasks.Last().Status));
     }
 
     [Fact]

@@ -132,13 +132,14 @@ public partial class WorkflowsTests : ClientContext
     }
 
     /// <summary>
-    /// Clicks the link or button of that text within the scope, once it shows.
+    /// Clicks the link or button of that text within the scope, once it shows; found again on the
+    /// renderer's thread, so that no render between finding and clicking leaves a stale handler.
     /// </summary>
     private static void Click(IRenderedComponent<IComponent> page, string scope, string text)
     {
-        IElement target = null;
-        page.WaitForAssertion(() => target = page.FindAll($"{scope} a, {scope} button").First(a => a.TextContent.Trim() == text));
-        target.Click();
+        IElement Target() => page.FindAll($"{scope} a, {scope} button").First(a => a.TextContent.Trim() == text);
+        page.WaitForAssertion(() => Target());
+        page.InvokeAsync(() => Target().Click());
     }
 
     /// <summary>

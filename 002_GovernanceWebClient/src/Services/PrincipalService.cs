@@ -16,8 +16,8 @@ public class Principal
 }
 
 /// <summary>
-/// Builds the principal from the server's sign-in answer and keeps it in the browser's session
-/// storage, so a reload of the page keeps the user signed in.
+/// Builds the principal from the server's sign-in answer and keeps it in the browser's local
+/// storage, so a reload of the page, or another tab of the browser, keeps the user signed in.
 /// </summary>
 public class PrincipalService
 {
@@ -41,7 +41,7 @@ public class PrincipalService
             FullName = user.FullName,
             Roles = user.Roles ?? Array.Empty<string>()
         };
-        await _js.InvokeVoidAsync("sessionStorage.setItem", StorageKey, JsonSerializer.Serialize(_principal));
+        await _js.InvokeVoidAsync("localStorage.setItem", StorageKey, JsonSerializer.Serialize(_principal));
         return _principal;
     }
 
@@ -49,7 +49,7 @@ public class PrincipalService
     {
         if (_principal == null)
         {
-            var stored = await _js.InvokeAsync<string>("sessionStorage.getItem", StorageKey);
+            var stored = await _js.InvokeAsync<string>("localStorage.getItem", StorageKey);
             _principal = stored == null ? null : JsonSerializer.Deserialize<Principal>(stored);
         }
 

@@ -70,7 +70,7 @@ public static class LinkedEntityEndpoints
             {
                 var entity = store.ViewableEntity(entityId, store.CurrentUser(principal));
                 return entity == null
-                    ? Results.NotFound()
+                    ? Results.Ok(new List<WorkflowLinkOptionViewModel>())
                     : Results.Ok(RecordEndpoints.Page(store, entity, store.CurrentUser(principal), options, _ => true).Items
                         .Select(r => new WorkflowLinkOptionViewModel { EntityTypeId = entityId, EntityTypeName = entity.EntityName, EntityId = r.Id, EntityName = r.RecordName })
                         .ToList());

@@ -381,6 +381,7 @@ public static class RecordEndpoints
                         RecordFieldDropDownEditViewModel dropDown => dropDown.Items,
                         RecordFieldDropDownMultiEditViewModel multi => multi.Items,
                         RecordFieldCheckboxListEditViewModel checkboxList => checkboxList.Items.Select(i => new ListItemString { Id = i.Id, Text = i.Text }).ToList(),
+                        RecordFieldUserFieldEditViewModel => store.Users.OrderBy(u => u.UserName).Select(u => new ListItemString { Id = u.UserId.ToString(), Text = u.UserName }).ToList(),
                         _ => new List<ListItemString>()
                     }).Select(i => new ListItem { Id = Guid.Parse(i.Id), Text = i.Text }).ToList()
                 }).ToList(),
@@ -498,6 +499,7 @@ public static class RecordEndpoints
             RecordFieldDropDownEditViewModel dropDown => string.Equals(dropDown.Value, value, StringComparison.OrdinalIgnoreCase),
             RecordFieldDateTimeEditViewModel date => date.Value.HasValue && InRange(date.Value.Value.DateTime, value),
             RecordFieldNumericEditViewModel numeric => decimal.TryParse(value, out var number) && numeric.Value == number,
+            RecordFieldUserFieldEditViewModel user => Guid.TryParse(value, out var userId) && string.Equals(user.Value, store.FindUser(userId)?.UserName, StringComparison.OrdinalIgnoreCase),
             _ => store.DisplayText(record, field)?.Contains(value, StringComparison.OrdinalIgnoreCase) == true
         };
     }

@@ -34,8 +34,9 @@ public partial class GovernanceStore
     /// <summary>
     /// The permission (PermissionTypeId.View or .Modify) that the user has on an entity or an
     /// external source: Modify for GA and Admin users, else the widest that one of the user's
-    /// roles is given; null when the user may not see it at all. The records routes ask this
-    /// before they list, show, add, change or delete an entity's records.
+    /// roles is given, and at least View of the Actions entity, where every user lands; null when
+    /// the user may not see it at all. The records routes ask this before they list, show, add,
+    /// change or delete an entity's records.
     /// </summary>
     public Guid? EntityPermission(StoredUser user, Guid entityId)
     {
@@ -55,7 +56,7 @@ public partial class GovernanceStore
             .Select(p => Guid.TryParse(p.PermissionTypeId, out var type) ? type : Guid.Empty)
             .ToList();
         return types.Contains(PermissionTypeId.Modify) ? PermissionTypeId.Modify
-            : types.Contains(PermissionTypeId.View) ? PermissionTypeId.View
+            : types.Contains(PermissionTypeId.View) || entityId.ToString() == AppSettings.ActionsEntityId ? PermissionTypeId.View
             : null;
     }
 

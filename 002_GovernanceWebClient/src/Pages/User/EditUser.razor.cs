@@ -42,11 +42,10 @@ namespace Governance.Web.Client.Pages.User
 
         protected override async Task OnInitializedAsync()
         {
-            // User is assigned first and Roles only after the second request finishes; the markup
-            // renders once User is non-null and calls Roles.Select, so a render between the two
-            // awaits would meet a null Roles.
-            User = await ServiceCallHelper.ServiceGet<UserEditViewModel>(Dispatcher, async () => await Http.GetAsync($"api/admin/users/{UserId}"));
+            // Roles is assigned before User: the markup renders once User is non-null and calls
+            // Roles.Select, so a render between the two awaits must not meet a null Roles.
             Roles = await ServiceCallHelper.ServiceGet<RoleInfo[]>(Dispatcher, async () => await Http.GetAsync($"api/admin/users/roles"));
+            User = await ServiceCallHelper.ServiceGet<UserEditViewModel>(Dispatcher, async () => await Http.GetAsync($"api/admin/users/{UserId}"));
         }
 
         [Inject]

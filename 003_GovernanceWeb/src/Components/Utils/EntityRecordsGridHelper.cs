@@ -40,7 +40,8 @@ namespace Governance.Web.Components.Utils
                 || columnViewModel.DataTypeId == DataTypes.Likelihood
                 || columnViewModel.DataTypeId == DataTypes.Dropdown
                 || columnViewModel.DataTypeId == DataTypes.CheckboxList
-                || columnViewModel.DataTypeId == DataTypes.DropdownMulti)
+                || columnViewModel.DataTypeId == DataTypes.DropdownMulti
+                || columnViewModel.DataTypeId == DataTypes.User)
             {
                 // Option ids are lowercased Guid strings, so filter values must be compared in
                 // that form.
