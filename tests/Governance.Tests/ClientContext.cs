@@ -65,9 +65,9 @@ public abstract class ClientContext : BunitContext
     }
 
     /// <summary>
-    /// Signs in through the sign-in page, as a user does, and waits until the principal is set.
+    /// Fills in and submits the sign-in page, as a user does, on the renderer's thread.
     /// </summary>
-    protected void SignIn(string userName = AdminName, string password = AdminPassword)
+    protected IRenderedComponent<Login> SubmitSignIn(string userName, string password)
     {
         var login = Render<Login>();
         login.InvokeAsync(() =>
@@ -76,6 +76,15 @@ public abstract class ClientContext : BunitContext
             login.Find("#password").Change(password);
             login.Find("form").Submit();
         });
+        return login;
+    }
+
+    /// <summary>
+    /// Signs in through the sign-in page and waits until the principal is set.
+    /// </summary>
+    protected void SignIn(string userName = AdminName, string password = AdminPassword)
+    {
+        var login = SubmitSignIn(userName, password);
         login.WaitForAssertion(() => Assert.Equal(userName, Services.GetRequiredService<IState<PrincipalState>>().Value.Principal?.Name));
     }
 

@@ -14,18 +14,6 @@ public class StartTests : ClientContext
 
     private string CurrentUri => Services.GetRequiredService<NavigationManager>().Uri;
 
-    private IRenderedComponent<Login> SubmitSignIn(string userName, string password)
-    {
-        var login = Render<Login>();
-        login.InvokeAsync(() =>
-        {
-            login.Find("#username").Change(userName);
-            login.Find("#password").Change(password);
-            login.Find("form").Submit();
-        });
-        return login;
-    }
-
     [Fact]
     public void SignInWithTheStoredPasswordSetsThePrincipalAndGoesHome()
     {
