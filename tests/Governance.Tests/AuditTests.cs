@@ -75,7 +75,7 @@ public class AuditTests : ClientContext
 
         var fieldRows = page.FindAll("table.grid")[1].QuerySelectorAll("tbody tr").Length;
         Assert.True(fieldRows > 10);
-        page.FindAll("select[name=page-size]")[1].Change("10");
+        Act(page, () => page.FindAll("select[name=page-size]")[1].Change("10"));
         page.WaitForAssertion(() => Assert.Equal(10, page.FindAll("table.grid")[1].QuerySelectorAll("tbody tr").Length));
     }
 

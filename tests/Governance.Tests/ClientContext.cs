@@ -4,6 +4,7 @@ using Governance.Web.Client.Pages.Login;
 using Governance.Web.Client.Store.Principal;
 using Governance.Api.Store;
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -65,12 +66,33 @@ public abstract class ClientContext : BunitContext
     }
 
     /// <summary>
+    /// Finds and acts (a click, a change, a submit) on the renderer's thread, so that no render
+    /// between the find and the act replaces the handler; tried again until what it finds shows.
+    /// </summary>
+    protected static void Act<T>(IRenderedComponent<T> page, Action findAndAct) where T : IComponent
+    {
+        var until = DateTime.UtcNow + DefaultWaitTimeout;
+        while (true)
+        {
+            try
+            {
+                page.InvokeAsync(findAndAct).GetAwaiter().GetResult();
+                return;
+            }
+            catch (Exception) when (DateTime.UtcNow < until)
+            {
+                Thread.Sleep(50);
+            }
+        }
+    }
+
+    /// <summary>
     /// Fills in and submits the sign-in page, as a user does, on the renderer's thread.
     /// </summary>
     protected IRenderedComponent<Login> SubmitSignIn(string userName, string password)
     {
         var login = Render<Login>();
-        login.InvokeAsync(() =>
+        Act(login, () =>
         {
             login.Find("#username").Change(userName);
             login.Find("#password").Change(password);

@@ -51,13 +51,13 @@ public class DocumentsTests : ClientContext
     {
         var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, recordId.ToString())))
             .FindComponent<EditEntityRecord>();
-        page.WaitForAssertion(() => page.Find("label a.fst-italic").Click());
+        Act(page, () => page.Find("label a.fst-italic").Click());
         page.WaitForElement(".modal-title");
         return page;
     }
 
     private static void Click(IRenderedComponent<EditEntityRecord> page, string selector, string text) =>
-        page.WaitForAssertion(() => page.FindAll(selector).First(e => e.TextContent.Trim() == text).Click());
+        Act(page, () => page.FindAll(selector).First(e => e.TextContent.Trim() == text).Click());
 
     [Fact]
     public void NewDocumentIsUploadedWithItsCategoryAttachedToTheFieldAndDownloadsItsBytes()
@@ -98,7 +98,7 @@ public class DocumentsTests : ClientContext
         page.WaitForAssertion(() => Assert.Contains("1 docs attached", page.Find("label a.fst-italic").TextContent));
 
         Click(page, ".rz-data-row .btn-danger", "Remove");
-        dialogs.WaitForAssertion(() => dialogs.FindAll(".rz-dialog button").First(b => b.TextContent.Contains("Yes")).Click());
+        Act(dialogs, () => dialogs.FindAll(".rz-dialog button").First(b => b.TextContent.Contains("Yes")).Click());
         page.WaitForAssertion(() => Assert.Empty(Store.DocumentAttachments));
         Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "DocumentAttachment" && a.ChangeType == Governance.Utilities.Constants.Audit.AuditChangeType.Deleted));
     }
@@ -111,23 +111,23 @@ public class DocumentsTests : ClientContext
         AddDocument("Travel policy", DateTime.Now.AddDays(-1));
         var dialogs = Render<RadzenDialog>();
         var page = Render<EditEntity>(p => p.Add(x => x.EntityId, Actions));
-        page.WaitForAssertion(() => page.FindAll("tr").First(r => r.TextContent.StartsWith("Title")).QuerySelectorAll("a").First(a => a.TextContent == "Edit").Click());
-        page.WaitForElement("button.default-documents").Click();
+        Act(page, () => page.FindAll("tr").First(r => r.TextContent.StartsWith("Title")).QuerySelectorAll("a").First(a => a.TextContent == "Edit").Click());
+        Act(page, () => page.Find("button.default-documents").Click());
 
-        page.WaitForAssertion(() => page.FindAll(".title-text").First(e => e.TextContent.Contains("All Documents")).Click());
+        Act(page, () => page.FindAll(".title-text").First(e => e.TextContent.Contains("All Documents")).Click());
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".rz-data-row .btn-primary").Count));
-        page.WaitForAssertion(() => page.FindAll(".rz-data-row .btn-primary")[0].Click());
+        Act(page, () => page.FindAll(".rz-data-row .btn-primary")[0].Click());
         page.WaitForAssertion(() => Assert.Single(page.FindAll(".rz-data-row .btn-danger")));
-        page.WaitForAssertion(() => page.FindAll(".rz-data-row .btn-primary")[1].Click());
+        Act(page, () => page.FindAll(".rz-data-row .btn-primary")[1].Click());
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".rz-data-row .btn-danger").Count));
-        page.WaitForAssertion(() => page.FindAll(".rz-data-row").First(r => r.TextContent.Contains("Travel policy") && r.QuerySelector(".btn-danger") != null).QuerySelector(".btn-danger").Click());
-        dialogs.WaitForAssertion(() => dialogs.FindAll(".rz-dialog button").First(b => b.TextContent.Contains("Yes")).Click());
+        Act(page, () => page.FindAll(".rz-data-row").First(r => r.TextContent.Contains("Travel policy") && r.QuerySelector(".btn-danger") != null).QuerySelector(".btn-danger").Click());
+        Act(dialogs, () => dialogs.FindAll(".rz-dialog button").First(b => b.TextContent.Contains("Yes")).Click());
         page.WaitForAssertion(() => Assert.Single(page.FindAll(".rz-data-row .btn-danger")));
 
-        page.FindAll(".modal-footer button").First(b => b.TextContent == "Close").Click();
+        Act(page, () => page.FindAll(".modal-footer button").First(b => b.TextContent == "Close").Click());
         page.WaitForAssertion(() => Assert.Equal("Default Documents (1)", page.Find("button.default-documents").TextContent));
-        page.Find(".field-edit-modal form").Submit();
-        page.Find("button.save-entity").Click();
+        Act(page, () => page.Find(".field-edit-modal form").Submit());
+        Act(page, () => page.Find("button.save-entity").Click());
         page.WaitForAssertion(() => Assert.Equal(new[] { kept.DocumentId }, Store.FindEntity(Actions).Fields.First(f => f.FieldName == "Title").DefaultDocumentAttachmentsViewModel?.DocumentIds));
 
         var record = CreateAction();
@@ -145,10 +145,10 @@ public class DocumentsTests : ClientContext
         grid.WaitForAssertion(() => Assert.Equal(2, grid.FindAll(".rz-data-row").Count));
         Assert.Contains("Board minutes", grid.FindAll(".rz-data-row")[0].TextContent);
 
-        grid.FindAll(".rz-sortable-column > div").First(c => c.TextContent.Contains("Document Name")).Click();
+        Act(grid, () => grid.FindAll(".rz-sortable-column > div").First(c => c.TextContent.Contains("Document Name")).Click());
         grid.WaitForAssertion(() => Assert.Contains("Conflict policy", grid.FindAll(".rz-data-row")[1].TextContent));
         Assert.Contains("Board minutes", grid.FindAll(".rz-data-row")[0].TextContent);
-        grid.FindAll(".rz-pager-next, .rz-paginator-next").First().Click();
+        Act(grid, () => grid.FindAll(".rz-pager-next, .rz-paginator-next").First().Click());
         grid.WaitForAssertion(() => Assert.Contains("Travel policy", Assert.Single(grid.FindAll(".rz-data-row")).TextContent));
 
         var filtered = Services.GetRequiredService<GaDocDataService>().GetDocuments("x => (x.DocumentName ?? \"\").ToLower().Contains(\"policy\")", "DocumentName desc", 0, 10).Result;

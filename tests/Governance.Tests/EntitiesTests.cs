@@ -40,12 +40,12 @@ public class EntitiesTests : ClientContext
 
     private static void AddField(IRenderedComponent<EditEntity> page, string name, Guid dataType, Action fill = null)
     {
-        page.FindAll("button").First(b => b.TextContent == "Add New").Click();
+        Act(page, () => page.FindAll("button").First(b => b.TextContent == "Add New").Click());
         page.WaitForElement(".field-edit-modal");
-        page.Find("#field-name").Change(name);
-        page.Find("#data-type").Change(dataType.ToString());
+        Act(page, () => page.Find("#field-name").Change(name));
+        Act(page, () => page.Find("#data-type").Change(dataType.ToString()));
         fill?.Invoke();
-        page.Find(".field-edit-modal form").Submit();
+        Act(page, () => page.Find(".field-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".field-edit-modal")));
     }
 
@@ -60,11 +60,11 @@ public class EntitiesTests : ClientContext
         Assert.Contains("Governance", page.Find(".rz-data-row").TextContent);
 
         // The grid may still be rendering its rows; a click on a row that is gone is tried again.
-        page.WaitForAssertion(() => page.FindAll(".rz-data-row .rz-chkbox-box")[0].Click());
-        page.WaitForAssertion(() => page.FindAll(".rz-data-row .rz-chkbox-box")[1].Click());
+        Act(page, () => page.FindAll(".rz-data-row .rz-chkbox-box")[0].Click());
+        Act(page, () => page.FindAll(".rz-data-row .rz-chkbox-box")[1].Click());
         page.WaitForAssertion(() => Assert.Contains("2 selected", page.Find(".ga-selected-count").TextContent));
-        page.FindAll("button").First(b => b.TextContent == "Delete").Click();
-        page.WaitForAssertion(() => page.FindAll(".modal-footer button").First(b => b.TextContent == "Confirm").Click());
+        Act(page, () => page.FindAll("button").First(b => b.TextContent == "Delete").Click());
+        Act(page, () => page.FindAll(".modal-footer button").First(b => b.TextContent == "Confirm").Click());
 
         page.WaitForAssertion(() => Assert.Null(StoredEntity("Risks")));
         Assert.NotNull(StoredEntity("Actions"));
@@ -78,15 +78,15 @@ public class EntitiesTests : ClientContext
         var dialogs = Render<RadzenDialog>();
         var notifications = Render<RadzenNotification>();
         var page = Render<ManageEntities>();
-        page.WaitForAssertion(() => page.Find(".rz-data-row button").Click());
+        Act(page, () => page.Find(".rz-data-row button").Click());
         dialogs.WaitForElement(".rz-dialog");
-        dialogs.FindAll("button").First(b => b.TextContent.Contains("Delete")).Click();
+        Act(dialogs, () => dialogs.FindAll("button").First(b => b.TextContent.Contains("Delete")).Click());
         notifications.WaitForAssertion(() => Assert.Contains("You cannot delete the actions entity.", notifications.Markup));
         Assert.Empty(page.FindAll(".modal-footer"));
 
-        page.WaitForAssertion(() => page.Find(".rz-data-row button").Click());
+        Act(page, () => page.Find(".rz-data-row button").Click());
         dialogs.WaitForElement(".rz-dialog");
-        dialogs.FindAll("button").First(b => b.TextContent.Contains("Records")).Click();
+        Act(dialogs, () => dialogs.FindAll("button").First(b => b.TextContent.Contains("Records")).Click());
         Assert.EndsWith($"entity/{Store.AppSettings.ActionsEntityId}/records", CurrentUri);
     }
 
@@ -95,36 +95,36 @@ public class EntitiesTests : ClientContext
     {
         SignIn();
         var page = Render<EditEntity>();
-        page.WaitForElement("button.save-entity").Click();
+        Act(page, () => page.Find("button.save-entity").Click());
         page.WaitForAssertion(() => Assert.Contains("'Entity Name' must not be empty.", page.Markup));
 
-        page.Find("input[name=entity-name]").Change("Risks");
-        page.Find("select[name=category]").Change(GovernanceCategoryId);
-        page.Find("input[name=category-order]").Change("2");
+        Act(page, () => page.Find("input[name=entity-name]").Change("Risks"));
+        Act(page, () => page.Find("select[name=category]").Change(GovernanceCategoryId));
+        Act(page, () => page.Find("input[name=category-order]").Change("2"));
         AddField(page, "Severity", DataTypes.Dropdown, () =>
         {
-            page.WaitForElement("#dropdown-new-value").Change("High");
-            page.FindAll(".field-edit-modal button").First(b => b.TextContent == "Add").Click();
+            Act(page, () => page.Find("#dropdown-new-value").Change("High"));
+            Act(page, () => page.FindAll(".field-edit-modal button").First(b => b.TextContent == "Add").Click());
             page.WaitForElement(".dropdown-values input");
         });
         AddField(page, "Notes", DataTypes.RichText, () =>
         {
-            page.WaitForElement("#mandatory-condition-field").Change(FieldOption(page, "Severity"));
+            Act(page, () => page.Find("#mandatory-condition-field").Change(FieldOption(page, "Severity")));
             page.WaitForElement("#mandatory-condition-value option:nth-child(2)");
-            page.Find("#mandatory-condition-value").Change(page.Find("#mandatory-condition-value option:last-child").GetAttribute("value"));
-            page.FindAll(".mandatory-conditions button").Single().Click();
+            Act(page, () => page.Find("#mandatory-condition-value").Change(page.Find("#mandatory-condition-value option:last-child").GetAttribute("value")));
+            Act(page, () => page.FindAll(".mandatory-conditions button").Single().Click());
             page.WaitForElement(".mandatory-conditions tbody tr");
         });
-        page.FindAll("button").First(b => b.TextContent == "Add New Field Group").Click();
-        page.WaitForElement("#field-group-name").Change("Assessment");
-        page.Find("#new-permission-role").Change(Store.Roles[1].RoleId.ToString());
-        page.Find("#new-permission-type").Change(FieldGroupPermissionTypes.View);
-        page.Find(".field-group-edit-modal .input-group button").Click();
+        Act(page, () => page.FindAll("button").First(b => b.TextContent == "Add New Field Group").Click());
+        Act(page, () => page.Find("#field-group-name").Change("Assessment"));
+        Act(page, () => page.Find("#new-permission-role").Change(Store.Roles[1].RoleId.ToString()));
+        Act(page, () => page.Find("#new-permission-type").Change(FieldGroupPermissionTypes.View));
+        Act(page, () => page.Find(".field-group-edit-modal .input-group button").Click());
         page.WaitForElement(".field-group-permissions tbody tr");
-        page.Find(".field-group-edit-modal form").Submit();
+        Act(page, () => page.Find(".field-group-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".field-group-edit-modal")));
 
-        page.Find("button.save-entity").Click();
+        Act(page, () => page.Find("button.save-entity").Click());
         page.WaitForAssertion(() => Assert.Contains("/Entity/", CurrentUri));
         var stored = StoredEntity("Risks");
         Assert.Equal(new[] { "Severity", "Notes" }, stored.Fields.Select(f => f.FieldName));
@@ -159,11 +159,11 @@ public class EntitiesTests : ClientContext
 
         var page = Render<EditEntity>(p => p.Add(x => x.EntityId, id));
         page.WaitForElement("input[name=entity-name]");
-        page.FindAll("tr").First(r => r.TextContent.StartsWith("A")).QuerySelectorAll("a").First(a => a.TextContent == "Edit").Click();
-        page.WaitForElement("#field-group").Change(other.FieldGroupId.ToString());
-        page.Find("#position").Change("2");
-        page.Find(".field-edit-modal form").Submit();
-        page.Find("button.save-entity").Click();
+        Act(page, () => page.FindAll("tr").First(r => r.TextContent.StartsWith("A")).QuerySelectorAll("a").First(a => a.TextContent == "Edit").Click());
+        Act(page, () => page.Find("#field-group").Change(other.FieldGroupId.ToString()));
+        Act(page, () => page.Find("#position").Change("2"));
+        Act(page, () => page.Find(".field-edit-modal form").Submit());
+        Act(page, () => page.Find("button.save-entity").Click());
 
         page.WaitForAssertion(() => Assert.Equal(new[] { "B", "A", "C" }, StoredEntity("Risks").Fields.Select(f => f.FieldName)));
         Assert.All(StoredEntity("Risks").Fields, f => Assert.Equal(other.FieldGroupId.ToString(), f.FieldGroupId));
@@ -177,7 +177,7 @@ public class EntitiesTests : ClientContext
         var page = Render<EditEntity>(p => p.Add(x => x.EntityId, Guid.Parse(Store.AppSettings.ActionsEntityId)));
         page.WaitForAssertion(() => Assert.Contains("Currently Allocated To", page.Markup));
 
-        page.Find("button.save-entity").Click();
+        Act(page, () => page.Find("button.save-entity").Click());
         page.WaitForAssertion(() => Assert.Single(StoredEntity("Actions").FieldGroups));
         Assert.All(StoredEntity("Actions").Fields, f => Assert.Equal(StoredEntity("Actions").FieldGroups[0].FieldGroupId.ToString(), f.FieldGroupId));
     }
@@ -188,16 +188,16 @@ public class EntitiesTests : ClientContext
         SignIn();
         var form = Render<CategoryEditForm>();
         form.WaitForElements("input.category-name");
-        form.FindAll("input.category-name").Last().Change("Operations");
-        form.FindAll("form").Last().Submit();
+        Act(form, () => form.FindAll("input.category-name").Last().Change("Operations"));
+        Act(form, () => form.FindAll("form").Last().Submit());
         form.WaitForAssertion(() => Assert.Contains(Store.Categories, c => c.CategoryName == "Operations"));
 
         form.WaitForAssertion(() => Assert.Equal(3, form.FindAll("input.category-name").Count));
-        form.FindAll("input.category-name")[0].Change("");
-        form.FindAll("form")[0].Submit();
+        Act(form, () => form.FindAll("input.category-name")[0].Change(""));
+        Act(form, () => form.FindAll("form")[0].Submit());
         form.WaitForAssertion(() => Assert.Contains("must not be empty", form.Markup));
-        form.FindAll("input.category-name")[0].Change("Board");
-        form.FindAll("form")[0].Submit();
+        Act(form, () => form.FindAll("input.category-name")[0].Change("Board"));
+        Act(form, () => form.FindAll("form")[0].Submit());
         form.WaitForAssertion(() => Assert.Equal(new[] { "Board", "Operations" }, Store.Categories.Select(c => c.CategoryName).OrderBy(n => n)));
     }
 

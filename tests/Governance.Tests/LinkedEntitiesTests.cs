@@ -44,7 +44,7 @@ public class LinkedEntitiesTests : ClientContext
     }
 
     private static void ClickLink<T>(IRenderedComponent<T> page, string text) where T : Microsoft.AspNetCore.Components.IComponent =>
-        page.InvokeAsync(() => page.FindAll("a").First(a => a.TextContent == text).Click());
+        Act(page, () => page.FindAll("a").First(a => a.TextContent == text).Click());
 
     [Fact]
     public void ARecordIsLinkedFromASearchOfAnotherEntityShownOnBothRecordsAndUnlinkedOnConfirm()
@@ -61,8 +61,8 @@ public class LinkedEntitiesTests : ClientContext
         page.WaitForAssertion(() => Assert.Contains("'Search Value' must not be empty.", page.Markup));
         Assert.DoesNotContain(page.FindAll("h4"), h => h.TextContent == "Search results");
 
-        page.Find("#entity-type").Change(risks.ToString());
-        page.Find("#search-value").Change("flood");
+        Act(page, () => page.Find("#entity-type").Change(risks.ToString()));
+        Act(page, () => page.Find("#search-value").Change("flood"));
         ClickLink(page, "Search");
         page.WaitForAssertion(() => Assert.Contains("Flooding of the archive", page.Markup));
         Assert.DoesNotContain("Fire in the server room", page.Markup);
@@ -74,7 +74,7 @@ public class LinkedEntitiesTests : ClientContext
         var other = Render<LinkedEntities>(p => p.Add(x => x.RecordId, flooding.ToString()));
         other.WaitForAssertion(() => Assert.Contains("Check the insurance", other.Find("table").TextContent));
         ClickLink(other, "Delete");
-        other.InvokeAsync(() => other.FindAll("button").First(b => b.TextContent == "Confirm").Click());
+        Act(other, () => other.FindAll("button").First(b => b.TextContent == "Confirm").Click());
         other.WaitForAssertion(() => Assert.DoesNotContain("Check the insurance", other.Find("table").TextContent));
         Assert.Empty(Store.LinkedRecordIds(action));
         Assert.Contains(Store.AuditTrail, a => a.ObjectType == GovernanceStore.InternalLinkAuditType && a.ParentId == action && a.ObjectId == flooding && a.ChangeType == AuditChangeType.Deleted);

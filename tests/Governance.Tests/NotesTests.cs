@@ -38,26 +38,26 @@ public class NotesTests : ClientContext
         SignIn();
         var id = CreateAction("Publish the minutes");
         var page = RecordPage(id);
-        page.WaitForElement(".record-tabs li:last-child a").Click();
+        Act(page, () => page.Find(".record-tabs li:last-child a").Click());
         page.WaitForAssertion(() => page.FindComponent<NoteEditModal>());
-        page.WaitForAssertion(() => page.FindAll("a.list-group-item").First(a => a.TextContent == "Add note").Click());
+        Act(page, () => page.FindAll("a.list-group-item").First(a => a.TextContent == "Add note").Click());
 
-        page.WaitForElement(".note-edit-modal form").Submit();
+        Act(page, () => page.Find(".note-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Equal(3, page.FindAll(".note-edit-modal .validation-message").Count));
 
-        page.Find("#note-title").Change("Minutes approved");
-        page.Find("#note-type").Change(Decision);
+        Act(page, () => page.Find("#note-title").Change("Minutes approved"));
+        Act(page, () => page.Find("#note-type").Change(Decision));
         page.InvokeAsync(() => page.FindComponent<NoteEditModal>().FindComponent<InputRichTextEditor>().Instance.EditorDataChanged("<p>The board approved them.</p>"));
-        page.Find(".note-edit-modal form").Submit();
+        Act(page, () => page.Find(".note-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Single(Store.Notes));
         var note = Store.Notes.Single();
         Assert.Equal((id, "<p>The board approved them.</p>", Store.FindUser(AdminName).UserId), (note.TargetId, note.Text, note.CreatedByUserId.Value));
 
         // The list shows the stored note once it is read back.
         page.WaitForAssertion(() => Assert.Equal($"/note/{note.NoteId}/audit", page.Find(".note-item a.audit-link").GetAttribute("href")));
-        page.WaitForAssertion(() => page.Find(".note-item a[href='#']").Click());
-        page.WaitForElement("#note-title").Change("Minutes approved with changes");
-        page.Find(".note-edit-modal form").Submit();
+        Act(page, () => page.Find(".note-item a[href='#']").Click());
+        Act(page, () => page.Find("#note-title").Change("Minutes approved with changes"));
+        Act(page, () => page.Find(".note-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Equal("Minutes approved with changes", Store.Notes.Single().Title));
         Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "Note" && a.ObjectId == note.NoteId && a.ParentId == id));
 

@@ -39,7 +39,7 @@ public class RecordsTests : ClientContext
     private List<RecordEditViewModel> StoredActions => Store.Records.Where(r => r.EntityId == Actions).ToList();
 
     private static void Click<T>(IRenderedComponent<T> page, string text) where T : IComponent =>
-        page.FindAll("a.list-group-item").First(a => a.TextContent == text).Click();
+        Act(page, () => page.FindAll("a.list-group-item").First(a => a.TextContent == text).Click());
 
     [Fact]
     public void NewRecordIsCreatedFromTheTypedValuesAndRefusedWhileAMandatoryFieldIsEmpty()
@@ -53,7 +53,7 @@ public class RecordsTests : ClientContext
         page.WaitForAssertion(() => Assert.Contains("must not be empty", page.Markup));
         Assert.Empty(StoredActions);
 
-        page.Find("input.rz-textbox").Change("Publish the minutes");
+        Act(page, () => page.Find("input.rz-textbox").Change("Publish the minutes"));
         var status = page.FindComponents<GA.Shared.UI.Blazor.GaDropdownInput<Governance.ViewModel.ListItemString, string>>().First();
         page.InvokeAsync(() => status.Instance.FieldChanged.InvokeAsync(Open));
         Click(page, "Create and close");
@@ -89,8 +89,8 @@ public class RecordsTests : ClientContext
             Assert.Contains("Book the room", page.Markup);
         });
 
-        page.InvokeAsync(() => page.FindAll("a").First(a => a.TextContent == "Delete").Click());
-        page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent == "Confirm").Click());
+        Act(page, () => page.FindAll("a").First(a => a.TextContent == "Delete").Click());
+        Act(page, () => page.FindAll("button").First(b => b.TextContent == "Confirm").Click());
         page.WaitForAssertion(() => Assert.DoesNotContain(StoredActions, r => r.RecordId == done));
         Assert.Single(StoredActions);
         Assert.Contains(Store.AuditTrail, a => a.ObjectId == done && a.ChangeType == Governance.Utilities.Constants.Audit.AuditChangeType.Deleted);
@@ -108,9 +108,9 @@ public class RecordsTests : ClientContext
         JSInterop.Setup<Radzen.Blazor.Rendering.Rect>("Radzen.createChart", _ => true).SetResult(new Radzen.Blazor.Rendering.Rect { Width = 300, Height = 200 });
         var page = Render<EntityRecords>(p => p.Add(x => x.EntityId, Actions.ToString()));
         page.WaitForAssertion(() => Assert.Equal(11, page.FindAll(".grid tbody tr").Count));
-        page.Find("select[name=page-size]").Change("10");
+        Act(page, () => page.Find("select[name=page-size]").Change("10"));
         page.WaitForAssertion(() => Assert.Equal(10, page.FindAll(".grid tbody tr").Count));
-        page.FindAll(".page-link").First(a => a.TextContent == "2").Click();
+        Act(page, () => page.FindAll(".page-link").First(a => a.TextContent == "2").Click());
         page.WaitForAssertion(() => Assert.Single(page.FindAll(".grid tbody tr")));
     }
 
@@ -124,7 +124,7 @@ public class RecordsTests : ClientContext
             .FindComponent<EditEntityRecord>();
         page.WaitForAssertion(() => Assert.Equal("Publish the minutes", page.Find("input.rz-textbox").GetAttribute("value")));
 
-        page.Find("input.rz-textbox").Change("Publish the approved minutes");
+        Act(page, () => page.Find("input.rz-textbox").Change("Publish the approved minutes"));
         Click(page, "Save");
         page.WaitForAssertion(() => Assert.Equal("Publish the approved minutes", Store.FindRecord(id).TextFields.Single().Value));
         Assert.Contains(Store.AuditTrail, a => a.ObjectId == id && a.Values.Any(v => v.PreviousValue == "Publish the minutes" && v.Value == "Publish the approved minutes"));
@@ -136,7 +136,7 @@ public class RecordsTests : ClientContext
         // The new action's page links the new record to the one it came from.
         Services.GetRequiredService<NavigationManager>().NavigateTo($"entity/{Actions}/newrecord?PrePopLinks={id}");
         var add = Render<AddEntityRecord>(p => p.Add(x => x.EntityId, Actions.ToString()));
-        add.WaitForElement("input.rz-textbox").Change("Send the minutes to the board");
+        Act(add, () => add.Find("input.rz-textbox").Change("Send the minutes to the board"));
         var status = add.FindComponents<GA.Shared.UI.Blazor.GaDropdownInput<Governance.ViewModel.ListItemString, string>>().First();
         add.InvokeAsync(() => status.Instance.FieldChanged.InvokeAsync(Open));
         Click(add, "Create");
@@ -161,7 +161,7 @@ public class RecordsTests : ClientContext
         Click(page, "Save");
         page.WaitForAssertion(() => Assert.Equal(new byte[] { 137, 80, 78, 71 }, Store.RecordImages[Guid.Parse(Store.FindRecord(id).ImageFields.Single().Value)].Bytes));
 
-        page.Find(".record-file-upload button").Click();
+        Act(page, () => page.Find(".record-file-upload button").Click());
         Click(page, "Save");
         page.WaitForAssertion(() => Assert.Null(Store.FindRecord(id).ImageFields.Single().Value));
     }
@@ -188,11 +188,11 @@ public class RecordsTests : ClientContext
         page.WaitForElement("input.rz-textbox");
         Assert.Empty(page.FindComponents<GA.Shared.UI.Blazor.GaDropdownInput<Governance.ViewModel.ListItemString, string>>());
 
-        page.Find("button.btn-primary").Click();
+        Act(page, () => page.Find("button.btn-primary").Click());
         page.WaitForAssertion(() => Assert.Contains("must not be empty", page.Markup));
 
-        page.Find("input.rz-textbox").Change("The car park lights are out");
-        page.Find("button.btn-primary").Click();
+        Act(page, () => page.Find("input.rz-textbox").Change("The car park lights are out"));
+        Act(page, () => page.Find("button.btn-primary").Click());
         page.WaitForAssertion(() => Assert.Contains("Your Form has been submitted successfully!", page.Markup));
         var record = Assert.Single(StoredActions);
         Assert.Equal("The car park lights are out", record.TextFields.Single().Value);
@@ -247,10 +247,10 @@ public class RecordsTests : ClientContext
 
         var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
             .FindComponent<EditEntityRecord>();
-        page.WaitForElement($"[id='{minutes.FieldGroupId.ToString().ToLower()}'] .action-icon").Click();
+        Act(page, () => page.Find($"[id='{minutes.FieldGroupId.ToString().ToLower()}'] .action-icon").Click());
         var userLock = page.WaitForComponents<GA.Shared.UI.Blazor.GaCheckboxInput>().Single(c => c.Instance.Label == "User: locked");
         page.InvokeAsync(() => userLock.Instance.FieldChanged.InvokeAsync(true));
-        page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent == "Save").Click());
+        Act(page, () => page.FindAll("button").First(b => b.TextContent == "Save").Click());
 
         page.WaitForAssertion(() => Assert.NotEmpty(Store.FindRecord(id).RecordFieldGroupPermissions));
         var asClerk = Store.BuildRecord(entity, Store.FindRecord(id), clerk);
@@ -275,7 +275,7 @@ public class RecordsTests : ClientContext
         Assert.Equal(AdminName, filter.QuerySelector($"option[value='{filter.GetAttribute("value")}']").TextContent);
 
         // A sort reloads the list through the kept filter.
-        page.InvokeAsync(() => page.FindAll("thead th").First(th => th.TextContent == "Title").QuerySelector("span.oi").Click());
+        Act(page, () => page.FindAll("thead th").First(th => th.TextContent == "Title").QuerySelector("span.oi").Click());
         page.WaitForAssertion(() => Assert.NotNull(page.Find("thead span.oi-caret-top")));
         page.WaitForAssertion(() => Assert.Single(page.FindAll(".grid tbody tr")));
         Assert.Contains("Chase the auditors", page.Find(".grid tbody").TextContent);

@@ -34,15 +34,6 @@ public class UsersTests : ClientContext
 
     private Guid ActionsEntityId => Guid.Parse(Store.AppSettings.ActionsEntityId);
 
-    private IRenderedComponent<Login> SubmitSignIn(string userName, string password)
-    {
-        var login = Render<Login>();
-        login.Find("#username").Change(userName);
-        login.Find("#password").Change(password);
-        login.Find("form").Submit();
-        return login;
-    }
-
     private void SignInAsAdmin() =>
         SubmitSignIn(AdminName, AdminPassword).WaitForAssertion(() => Assert.Equal(AdminName, Principal.Value.Principal?.Name));
 
@@ -58,14 +49,14 @@ public class UsersTests : ClientContext
         {
             if (page.Find(selector).GetAttribute("value") != value)
             {
-                page.Find(selector).Change(value);
+                page.InvokeAsync(() => page.Find(selector).Change(value));
             }
 
             Assert.Equal(value, page.Find(selector).GetAttribute("value"));
         });
 
-    private static void Click(IElement scope, string linkText) =>
-        scope.QuerySelectorAll("a, button").First(a => a.TextContent.Trim() == linkText).Click();
+    private static void Click<T>(IRenderedComponent<T> page, Func<IElement> scope, string linkText) where T : IComponent =>
+        Act(page, () => scope().QuerySelectorAll("a, button").First(a => a.TextContent.Trim() == linkText).Click());
 
     private static void ChooseRoles<T>(IRenderedComponent<T> page, params string[] roles) where T : class, IComponent
     {
@@ -91,13 +82,13 @@ public class UsersTests : ClientContext
         Assert.Contains(Store.FindUser(AdminName).LastAccess.Value.ToShortTimeString(), Row(page, AdminName).TextContent);
         Assert.DoesNotContain("Delete", Row(page, AdminName).TextContent);
 
-        Click(Row(page, "locked"), "Unlock");
-        dialog.WaitForAssertion(() => Click(dialog.Find(".rz-dialog"), "Yes"));
+        Click(page, () => Row(page, "locked"), "Unlock");
+        Click(dialog, () => dialog.Find(".rz-dialog"), "Yes");
         page.WaitForAssertion(() => Assert.DoesNotContain("Unlock", Row(page, "locked").TextContent));
         Assert.False(locked.IsLocked);
 
-        Click(Row(page, "leaving"), "Delete");
-        dialog.WaitForAssertion(() => Click(dialog.Find(".rz-dialog"), "Yes"));
+        Click(page, () => Row(page, "leaving"), "Delete");
+        Click(dialog, () => dialog.Find(".rz-dialog"), "Yes");
         page.WaitForAssertion(() => Assert.Null(Row(page, "leaving")));
         Assert.Null(Store.FindUser(leaving.UserId));
         Assert.Contains(Store.AuditTrail, a => a.ObjectId == leaving.UserId && a.UserName == AdminName);
@@ -112,7 +103,7 @@ public class UsersTests : ClientContext
         var page = Render<ManageUsers>();
         page.WaitForAssertion(() => Assert.Contains("Email", Row(page, "token").TextContent));
 
-        Click(Row(page, "token"), "Reset MFA");
+        Click(page, () => Row(page, "token"), "Reset MFA");
         page.WaitForAssertion(() => Assert.DoesNotContain("Email", Row(page, "token").TextContent));
         Assert.Null(user.MfaType);
     }
@@ -131,7 +122,7 @@ public class UsersTests : ClientContext
         Enter(page, "input[name='User.LastName']", "Doe");
         ChooseRoles(page, "User", "EV");
 
-        Click(page.Find(".list-group"), "Create");
+        Click(page, () => page.Find(".list-group"), "Create");
         page.WaitForAssertion(() => Assert.EndsWith("admin/manage-users", CurrentUri));
         var user = Store.FindUser("jdoe");
         Assert.Equal(new[] { "User", "EV" }, user.Roles);
@@ -155,11 +146,11 @@ public class UsersTests : ClientContext
         Enter(page, "input[name='User.LastName']", "Admin");
         ChooseRoles(page, "User");
 
-        Click(page.Find(".list-group"), "Create");
+        Click(page, () => page.Find(".list-group"), "Create");
         Assert.Contains("Email provided is not valid", page.Find(".validation-message").TextContent);
 
         Enter(page, "input[name='User.Email']", "second@example.org");
-        Click(page.Find(".list-group"), "Create");
+        Click(page, () => page.Find(".list-group"), "Create");
         messages.WaitForAssertion(() => Assert.Contains("A user with this user name already exists", messages.Markup));
         Assert.Single(Store.Users, u => u.UserName == AdminName);
     }
@@ -174,7 +165,7 @@ public class UsersTests : ClientContext
         Enter(page, "input[name='User.FirstName']", "Annette");
         Enter(page, "input[name='User.Email']", "annette@example.org");
         ChooseRoles(page, "Centres");
-        Click(page.Find(".list-group"), "Save");
+        Click(page, () => page.Find(".list-group"), "Save");
         page.WaitForAssertion(() => Assert.EndsWith("admin/manage-users", CurrentUri));
 
         var again = Render<EditUser>(p => p.Add(e => e.UserId, user.UserId.ToString()));
@@ -191,17 +182,17 @@ public class UsersTests : ClientContext
         var messages = Render<Messages>();
         var page = Render<EditEntityPermissions>();
         var userRole = Store.FindRole("User").RoleId.ToString();
-        page.WaitForElement("select[name=role]").Change(userRole);
+        Act(page, () => page.Find("select[name=role]").Change(userRole));
         page.WaitForAssertion(() => Assert.Contains("Permissions for role User", page.Markup));
 
-        page.Find("button.btn-primary").Click();
+        Act(page, () => page.Find("button.btn-primary").Click());
         Enter(page, "#permission-entity", ActionsEntityId.ToString());
         Enter(page, "#permission-type", PermissionTypeId.Modify.ToString());
-        page.Find(".modal form").Submit();
+        Act(page, () => page.Find(".modal form").Submit());
         Assert.Contains("Modify", Row(page, "Actions").TextContent);
         Assert.False(Store.CanModify(reader, ActionsEntityId));
 
-        Click(page.Find(".list-group"), "Save");
+        Click(page, () => page.Find(".list-group"), "Save");
         messages.WaitForAssertion(() => Assert.Contains("Permissions for role User saved", messages.Markup));
         Assert.True(Store.CanModify(reader, ActionsEntityId));
     }
@@ -258,7 +249,7 @@ public class UsersTests : ClientContext
         AddUser("plain", "User");
         SignInAsAdmin();
         var page = Render<Governance.Web.Client.Governance_Web_Client.Pages.GAAdmin.GaSupportTools>();
-        Click(page.Find(".ga-actions-panel"), "Set MFA Enabled for all users");
+        Click(page, () => page.Find(".ga-actions-panel"), "Set MFA Enabled for all users");
         page.WaitForAssertion(() => Assert.All(Store.Users, u => Assert.Equal("Email", u.MfaType)));
 
         SubmitSignIn("plain", Password).WaitForElement("#token");
@@ -273,10 +264,10 @@ public class UsersTests : ClientContext
         var page = Render<EmailAudit>();
         page.WaitForAssertion(() => Assert.Contains("ann@example.org, bob@example.org", page.Find(".rz-data-row").TextContent));
 
-        page.Find(".rz-data-row").Click();
+        Act(page, () => page.Find(".rz-data-row").Click());
         page.WaitForAssertion(() => Assert.Contains("<b>Ann</b>", page.Find(".modal").InnerHtml));
-        page.FindAll(".modal input").Last().Change("carol@example.org");
-        page.FindAll(".modal button").Single(b => b.TextContent == "Resend Email").Click();
+        Act(page, () => page.FindAll(".modal input").Last().Change("carol@example.org"));
+        Act(page, () => page.FindAll(".modal button").Single(b => b.TextContent == "Resend Email").Click());
 
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".rz-data-row").Count));
         var resent = Store.SentEmails.Last();
@@ -288,9 +279,9 @@ public class UsersTests : ClientContext
     {
         var messages = Render<Messages>();
         var login = Render<Login>();
-        login.Find("#forgot-password").Click();
-        login.Find("#forgot-username").Change(AdminName);
-        login.Find("form").Submit();
+        Act(login, () => login.Find("#forgot-password").Click());
+        Act(login, () => login.Find("#forgot-username").Change(AdminName));
+        Act(login, () => login.Find("form").Submit());
         messages.WaitForAssertion(() => Assert.Contains("link to reset the password has been sent", messages.Markup));
         var link = Store.SentEmails.Single(e => e.Template == "PasswordReset").AdditionalInformation["Body"];
         var token = link.Split("resetToken=")[1][..32];
@@ -301,7 +292,7 @@ public class UsersTests : ClientContext
             var reset = Render<Login>();
             Enter(reset, "#new-password", "Another!9");
             Enter(reset, "#confirm-password", "Another!9");
-            reset.Find("form").Submit();
+            Act(reset, () => reset.Find("form").Submit());
             if (i == 0)
             {
                 reset.WaitForAssertion(() => Assert.EndsWith("/login", CurrentUri));

@@ -1,4 +1,3 @@
-using AngleSharp.Dom;
 using Bunit;
 using Governance.Utilities.Enums;
 using Governance.ViewModel.Identity;
@@ -14,13 +13,9 @@ namespace Governance.Tests;
 /// </summary>
 public partial class WorkflowsTests
 {
-    private static void ClickInModal(IRenderedComponent<IComponent> page, string modalTitle, string text)
-    {
-        IElement Target() => page.FindAll(".modal-content").First(m => m.QuerySelector(".modal-title")?.TextContent == modalTitle)
-            .QuerySelectorAll(".modal-footer button").First(b => b.TextContent.Trim() == text);
-        page.WaitForAssertion(() => Target());
-        page.InvokeAsync(() => Target().Click());
-    }
+    private static void ClickInModal(IRenderedComponent<IComponent> page, string modalTitle, string text) =>
+        Act(page, () => page.FindAll(".modal-content").First(m => m.QuerySelector(".modal-title")?.TextContent == modalTitle)
+            .QuerySelectorAll(".modal-footer button").First(b => b.TextContent.Trim() == text).Click());
 
     private IRenderedComponent<WorkflowTasks> OpenTask(string title)
     {
@@ -159,7 +154,7 @@ public partial class WorkflowsTests
         Click(page, ".modal-header", "");
 
         Click(page, ".list-group", "Terminate Workflow");
-        Input(page, ".modal-body", "Reason for Termination").Change("Policy withdrawn");
+        Enter(page, ".modal-body", "Reason for Termination", "Policy withdrawn");
         Click(page, ".modal-footer", "Terminate Workflow");
         page.WaitForAssertion(() => Assert.Contains("Terminated - ", Row(page, "Sign off").TextContent));
         Assert.Equal((WorkflowStatus.Terminated, "Policy withdrawn"), (workflow.Status, workflow.TerminationReason));

@@ -128,30 +128,21 @@ public partial class WorkflowsTests : ClientContext
     {
         page.WaitForAssertion(() => Assert.True(Row(page, text) != null && page.FindAll(".modal").Count == 0));
         Settle(page);
-        Row(page, text).Click();
+        Act(page, () => Row(page, text).Click());
     }
 
     /// <summary>
-    /// Clicks the link or button of that text within the scope, once it shows; found again on the
-    /// renderer's thread, so that no render between finding and clicking leaves a stale handler.
+    /// Clicks the link or button of that text within the scope, once it shows.
     /// </summary>
-    private static void Click(IRenderedComponent<IComponent> page, string scope, string text)
-    {
-        IElement Target() => page.FindAll($"{scope} a, {scope} button").First(a => a.TextContent.Trim() == text);
-        page.WaitForAssertion(() => Target());
-        page.InvokeAsync(() => Target().Click());
-    }
+    private static void Click(IRenderedComponent<IComponent> page, string scope, string text) =>
+        Act(page, () => page.FindAll($"{scope} a, {scope} button").First(a => a.TextContent.Trim() == text).Click());
 
     /// <summary>
-    /// The labelled text box within the scope, once it shows.
+    /// Types the value into the labelled text box within the scope, once it shows.
     /// </summary>
-    private static IElement Input(IRenderedComponent<IComponent> page, string scope, string label)
-    {
-        IElement input = null;
-        page.WaitForAssertion(() => input = page.FindAll($"{scope} .form-group").First(g => g.QuerySelector("label")?.TextContent.Trim() == label)
-            .QuerySelector("input, textarea"));
-        return input;
-    }
+    private static void Enter(IRenderedComponent<IComponent> page, string scope, string label, string value) =>
+        Act(page, () => page.FindAll($"{scope} .form-group").First(g => g.QuerySelector("label")?.TextContent.Trim() == label)
+            .QuerySelector("input, textarea").Change(value));
 
     /// <summary>
     /// Picks a value in the labelled drop-down, as the browser's Radzen list does.
@@ -180,7 +171,7 @@ public partial class WorkflowsTests : ClientContext
 
         Click(page, ".list-group", "Create New Team");
         page.WaitForAssertion(() => Assert.Contains("Create New Workflow Team", page.Find(".modal-title").TextContent));
-        Input(page, ".modal-body", "Team Name").Change("Reviewers");
+        Enter(page, ".modal-body", "Team Name", "Reviewers");
         Choose<Governance.ViewModel.Identity.UserInfo, Guid?>(page, "User to add to team", rita.UserId);
         Click(page, ".modal-body", "Add User To Queue");
         page.WaitForAssertion(() => Assert.NotNull(Row(page, "rita")));
@@ -192,7 +183,7 @@ public partial class WorkflowsTests : ClientContext
         ClickRow(page, "Reviewers");
         page.WaitForAssertion(() => Assert.Contains("Edit Existing Workflow Team", page.Find(".modal-title").TextContent));
         page.WaitForAssertion(() => Assert.NotNull(Row(page, "rita")));
-        Input(page, ".modal-body", "Team Name").Change("Senior reviewers");
+        Enter(page, ".modal-body", "Team Name", "Senior reviewers");
         Click(page, "tbody", "Remove");
         Click(page, ".modal-footer", "Update Team");
         page.WaitForAssertion(() => Assert.Contains("0", Row(page, "Senior reviewers").TextContent));
@@ -226,9 +217,9 @@ public partial class WorkflowsTests : ClientContext
         SignIn();
         var page = Render<CreateNewWorkflowTemplate>();
         page.WaitForElement(".form-group input");
-        Input(page, "form", "Workflow Title").Change("Policy review");
-        Input(page, "form", "Code").Change("PR");
-        Input(page, "form", "Additional Title Text Prompt").Change("Policy");
+        Enter(page, "form", "Workflow Title", "Policy review");
+        Enter(page, "form", "Code", "PR");
+        Enter(page, "form", "Additional Title Text Prompt", "Policy");
         Tick(page, "Active Version");
         Tick(page, "Admin");
 
@@ -236,9 +227,9 @@ public partial class WorkflowsTests : ClientContext
         {
             Click(page, "form", "Add New Step");
             page.WaitForAssertion(() => Assert.Contains("Step Template Details", page.Find(".modal-title").TextContent));
-            Input(page, ".modal-body", "Step Title").Change(title);
+            Enter(page, ".modal-body", "Step Title", title);
             Choose<WorkflowAssignmentRuleViewModel, Guid>(page, "User assignment rule", rule);
-            Input(page, ".modal-body", "Display Order").Change(order.ToString());
+            Enter(page, ".modal-body", "Display Order", order.ToString());
             more(page.Find(".modal-body"));
             Click(page, ".modal-footer", "Save");
         }
@@ -251,7 +242,7 @@ public partial class WorkflowsTests : ClientContext
             page.WaitForAssertion(() => Assert.Equal(new[] { "Reviewers" },
                 page.FindComponents<GaDropdownInput<WorkflowQueueViewModel, Guid?>>().Last().Instance.GridData.Select(q => q.WorkflowQueueName)));
             Choose<WorkflowQueueViewModel, Guid?>(page, "Team To Assign To", team.WorkflowQueueId);
-            Input(page, ".modal-body", "Days to complete step").Change("3");
+            Enter(page, ".modal-body", "Days to complete step", "3");
         });
         page.WaitForAssertion(() => Assert.Contains("This step has no outcomes!", page.Markup));
         AddStep("Sign off", WorkflowUserAssignmentRules.InitialisingUser, 2, _ =>
@@ -261,14 +252,14 @@ public partial class WorkflowsTests : ClientContext
         void AddOutcome(int step, string title, Guid? next)
         {
             Settle(page);
-            page.FindAll("a").Where(a => a.TextContent == "Add New Outcome").ElementAt(step).Click();
+            Act(page, () => page.FindAll("a").Where(a => a.TextContent == "Add New Outcome").ElementAt(step).Click());
             page.WaitForAssertion(() => Assert.Contains("Add New Step Outcome", page.Find(".modal-title").TextContent));
-            Input(page, ".modal-body", "Outcome Title").Change(title);
+            Enter(page, ".modal-body", "Outcome Title", title);
             if (next.HasValue)
             {
                 Choose<Governance.ViewModel.ListItem, Guid?>(page, "Resulting Step", next);
             }
-            Input(page, ".modal-body", "Display Order").Change("1");
+            Enter(page, ".modal-body", "Display Order", "1");
             Click(page, ".modal-footer", "Save");
             page.WaitForAssertion(() => Assert.Contains(title + " (Next Task:", page.Markup));
         }
@@ -299,7 +290,7 @@ public partial class WorkflowsTests : ClientContext
         var page = Render<EditWorkflowTemplate>(p => p.Add(e => e.WorkflowTemplateId, template.WorkflowTemplateId));
         page.WaitForAssertion(() => Assert.Contains("Approve (Next Task: Sign off)", page.Markup));
 
-        Input(page, "form", "Workflow Title").Change("Policy review and sign-off");
+        Enter(page, "form", "Workflow Title", "Policy review and sign-off");
         Click(page, ".list-group", "Save");
         page.WaitForAssertion(() => Assert.Equal("Policy review and sign-off", Store.WorkflowTemplates.Single().WorkflowTitle));
 
@@ -536,7 +527,7 @@ public partial class WorkflowsTests : ClientContext
         Assert.Equal(AdminName, workflow.Tasks.Single().AssignedToUserName);
 
         Click(page, ".list-group", "Terminate Workflow");
-        Input(page, ".modal-body", "Reason for Termination").Change("Room not needed");
+        Enter(page, ".modal-body", "Reason for Termination", "Room not needed");
         Click(page, ".modal-footer", "Terminate Workflow");
         page.WaitForAssertion(() => Assert.Contains("Action approval - Terminated", page.Markup));
         Assert.Contains("Room not needed", page.Markup);
