@@ -1,10 +1,12 @@
 using Bunit;
 using Fluxor;
 using Governance.Web.Client.Pages.Login;
+using Governance.Web.Client.Pages.Records;
 using Governance.Web.Client.Store.Principal;
 using Governance.Api.Store;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -109,6 +111,13 @@ public abstract class ClientContext : BunitContext
         var login = SubmitSignIn(userName, password);
         login.WaitForAssertion(() => Assert.Equal(userName, Services.GetRequiredService<IState<PrincipalState>>().Value.Principal?.Name));
     }
+
+    /// <summary>
+    /// The page of a saved record, under the authentication state that the program cascades.
+    /// </summary>
+    protected IRenderedComponent<EditEntityRecord> RecordPage(Guid recordId) =>
+        Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, recordId.ToString())))
+            .FindComponent<EditEntityRecord>();
 
     protected GovernanceStore Store => _server.Services.GetRequiredService<GovernanceStore>();
 

@@ -14,7 +14,6 @@ using Governance.Web.Client.Pages.Records;
 using Governance.Web.Client.Store.Principal;
 using Governance.Web.Components.Components.Modals.EntityRecord;
 using Governance.Web.Components.Services;
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using Radzen.Blazor;
@@ -49,8 +48,7 @@ public class DocumentsTests : ClientContext
 
     private IRenderedComponent<EditEntityRecord> OpenFieldDocuments(Guid recordId)
     {
-        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, recordId.ToString())))
-            .FindComponent<EditEntityRecord>();
+        var page = RecordPage(recordId);
         Act(page, () => page.Find("label a.fst-italic").Click());
         page.WaitForElement(".modal-title");
         return page;

@@ -6,10 +6,8 @@ using Governance.ViewModel.Note;
 using Governance.ViewModel.Records;
 using Governance.Web.Client.Pages.Login;
 using Governance.Web.Client.Pages.Notes;
-using Governance.Web.Client.Pages.Records;
 using Governance.Web.Client.Store.Principal;
 using Governance.Web.Components.Shared;
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Governance.Tests;
@@ -27,10 +25,6 @@ public class NotesTests : ClientContext
         record.DropDownFields.Single().Value = "a0c1d2e3-0000-4000-8000-0000000000a1";
         return Http.PostAsJsonAsync("api/newrecord", record).Result.Content.ReadFromJsonAsync<ActionResultViewModel<ItemId>>().Result.Result.Id;
     }
-
-    private IRenderedComponent<EditEntityRecord> RecordPage(Guid id) =>
-        Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
-            .FindComponent<EditEntityRecord>();
 
     [Fact]
     public void NoteIsRefusedWhileEmptyThenAddedAndEditedOnTheRecordsNotesTab()

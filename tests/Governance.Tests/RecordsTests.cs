@@ -8,7 +8,6 @@ using Governance.ViewModel.Records;
 using Governance.Web.Client.Pages.Login;
 using Governance.Web.Client.Pages.Records;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Governance.Tests;
@@ -120,8 +119,7 @@ public class RecordsTests : ClientContext
         SignIn();
         var id = CreateAction("Publish the minutes", Open);
 
-        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
-            .FindComponent<EditEntityRecord>();
+        var page = RecordPage(id);
         page.WaitForAssertion(() => Assert.Equal("Publish the minutes", page.Find("input.rz-textbox").GetAttribute("value")));
 
         Act(page, () => page.Find("input.rz-textbox").Change("Publish the approved minutes"));
@@ -154,8 +152,7 @@ public class RecordsTests : ClientContext
         Http.PostAsJsonAsync("api/entity", entity).Result.EnsureSuccessStatusCode();
         var id = CreateAction("Fit new signs", Open);
 
-        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
-            .FindComponent<EditEntityRecord>();
+        var page = RecordPage(id);
         page.WaitForComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[] { 137, 80, 78, 71 }, "sign.png", contentType: "image/png"));
         page.WaitForElement(".record-file-upload img");
         Click(page, "Save");
@@ -176,8 +173,7 @@ public class RecordsTests : ClientContext
             Http.PostAsJsonAsync($"api/linked-entities/add?recordId={id}", new Governance.ViewModel.LinkedEntities.AddLinkedEntityViewModel { Id = CreateAction(title, Open), EntityTypeId = Actions }).Result.EnsureSuccessStatusCode();
         }
 
-        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
-            .FindComponent<EditEntityRecord>();
+        var page = RecordPage(id);
         page.WaitForAssertion(() => Assert.Equal(new[] { "Book the hall", "Order the chairs" }, page.FindAll("label.field-name + a").Select(a => a.TextContent).Order()));
     }
 
@@ -245,8 +241,7 @@ public class RecordsTests : ClientContext
         var clerk = new Governance.Api.Store.StoredUser { UserId = Guid.NewGuid(), UserName = "clerk", Roles = { "User" } };
         Store.Users.Add(clerk);
 
-        var page = Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, id.ToString())))
-            .FindComponent<EditEntityRecord>();
+        var page = RecordPage(id);
         Act(page, () => page.Find($"[id='{minutes.FieldGroupId.ToString().ToLower()}'] .action-icon").Click());
         var userLock = page.WaitForComponents<GA.Shared.UI.Blazor.GaCheckboxInput>().Single(c => c.Instance.Label == "User: locked");
         page.InvokeAsync(() => userLock.Instance.FieldChanged.InvokeAsync(true));

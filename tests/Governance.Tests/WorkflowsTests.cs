@@ -15,9 +15,7 @@ using Governance.Web.Client.Pages.Workflows;
 using Governance.Web.Client.Services;
 using Governance.Web.Client.Store.Principal;
 using Governance.Web.Services;
-using Governance.Web.Client.Pages.Records;
 using Governance.ViewModel;
-using Microsoft.AspNetCore.Components.Authorization;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -491,10 +489,6 @@ public partial class WorkflowsTests : ClientContext
         return (template, result.Result.Id);
     }
 
-    private IRenderedComponent<EditEntityRecord> RenderRecord(Guid recordId) =>
-        Render<CascadingAuthenticationState>(p => p.AddChildContent<EditEntityRecord>(c => c.Add(x => x.RecordId, recordId.ToString())))
-            .FindComponent<EditEntityRecord>();
-
     [Fact]
     public void ANewRecordStartsItsWorkflowWhoseTaskIsCompletedFromTheRecord()
     {
@@ -504,7 +498,7 @@ public partial class WorkflowsTests : ClientContext
         Assert.Equal((recordId, AdminName), (workflow.Tasks.Single().WorkflowFormId.Value, workflow.Tasks.Single().AssignedToUserName));
         Assert.Equal(recordId, workflow.Links.Single().EntityId);
 
-        var page = RenderRecord(recordId);
+        var page = RecordPage(recordId);
         page.WaitForAssertion(() => Assert.Contains("This workflow is currently assigned to you.", page.Markup));
         Assert.Contains("Check the due date.", page.Markup);
         Click(page, ".list-group", "Approved");
@@ -520,7 +514,7 @@ public partial class WorkflowsTests : ClientContext
         var (_, recordId) = StartFromANewAction(WorkflowUserAssignmentRules.Queue, team.WorkflowQueueId);
         var workflow = Store.Workflows.Single();
 
-        var page = RenderRecord(recordId);
+        var page = RecordPage(recordId);
         page.WaitForAssertion(() => Assert.Contains("This workflow is currently NOT assigned to you.", page.Markup));
         Click(page, ".list-group", "Take Ownership");
         page.WaitForAssertion(() => Assert.Contains("This workflow is currently assigned to you.", page.Markup));
