@@ -45,7 +45,7 @@ public class StartTests : ClientContext
         login.WaitForElement("#token");
         var token = Store.SentEmails.Single().AdditionalInformation["Body"][^6..];
 
-        login.InvokeAsync(() =>
+        Act(login, () =>
         {
             login.Find("#token").Change(token == "000000" ? "111111" : "000000");
             login.Find("form").Submit();
@@ -53,7 +53,7 @@ public class StartTests : ClientContext
         messages.WaitForAssertion(() => Assert.Contains("Incorrect token provided", messages.Markup));
         Assert.Null(Principal.Value.Principal);
 
-        login.InvokeAsync(() =>
+        Act(login, () =>
         {
             login.Find("#token").Change(token);
             login.Find("form").Submit();
