@@ -98,7 +98,7 @@ public class DocumentsTests : ClientContext
         Click(page, ".rz-data-row .btn-danger", "Remove");
         Act(dialogs, () => dialogs.FindAll(".rz-dialog button").First(b => b.TextContent.Contains("Yes")).Click());
         page.WaitForAssertion(() => Assert.Empty(Store.DocumentAttachments));
-        Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "DocumentAttachment" && a.ChangeType == Governance.Utilities.Constants.Audit.AuditChangeType.Deleted));
+        page.WaitForAssertion(() => Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "DocumentAttachment" && a.ChangeType == Governance.Utilities.Constants.Audit.AuditChangeType.Deleted)));
     }
 
     [Fact]

@@ -53,7 +53,7 @@ public class NotesTests : ClientContext
         Act(page, () => page.Find("#note-title").Change("Minutes approved with changes"));
         Act(page, () => page.Find(".note-edit-modal form").Submit());
         page.WaitForAssertion(() => Assert.Equal("Minutes approved with changes", Store.Notes.Single().Title));
-        Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "Note" && a.ObjectId == note.NoteId && a.ParentId == id));
+        page.WaitForAssertion(() => Assert.Equal(2, Store.AuditTrail.Count(a => a.ObjectType == "Note" && a.ObjectId == note.NoteId && a.ParentId == id)));
 
         var reloaded = RecordPage(id);
         reloaded.WaitForAssertion(() => Assert.Equal("Notes (1)", reloaded.Find(".record-tabs li:last-child a").TextContent));

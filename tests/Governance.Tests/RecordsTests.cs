@@ -125,7 +125,7 @@ public class RecordsTests : ClientContext
         Act(page, () => page.Find("input.rz-textbox").Change("Publish the approved minutes"));
         Click(page, "Save");
         page.WaitForAssertion(() => Assert.Equal("Publish the approved minutes", Store.FindRecord(id).TextFields.Single().Value));
-        Assert.Contains(Store.AuditTrail, a => a.ObjectId == id && a.Values.Any(v => v.PreviousValue == "Publish the minutes" && v.Value == "Publish the approved minutes"));
+        page.WaitForAssertion(() => Assert.Contains(Store.AuditTrail, a => a.ObjectId == id && a.Values.Any(v => v.PreviousValue == "Publish the minutes" && v.Value == "Publish the approved minutes")));
 
         var open = JSInterop.SetupVoid("open", _ => true);
         Click(page, "Add action");
