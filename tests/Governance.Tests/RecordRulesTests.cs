@@ -20,8 +20,9 @@ public class RecordRulesTests
         PhoneNumberFields = fields.OfType<RecordFieldPhoneNumberEditViewModel>().ToList(),
         CheckboxListFields = fields.OfType<RecordFieldCheckboxListEditViewModel>().ToList(),
         NumericFields = new(), RichTextFields = new(), DateTimeFields = new(), ComplianceStatusFields = new(), RiskRatingFields = new(),
-        ImpactFields = new(), LikelihoodFields = new(), ProcessingStatusFields = new(), DropDownFields = new(), DropDownMultiFields = new(),
-        LinksFields = new(), LinkedEntities = new()
+        ImpactFields = new(), LikelihoodFields = new(), ProcessingStatusFields = new(), DropDownFields = new(),
+        DropDownMultiFields = fields.OfType<RecordFieldDropDownMultiEditViewModel>().ToList(),
+        LinksFields = fields.OfType<RecordFieldLinksFieldEditViewModel>().ToList(), LinkedEntities = new()
     };
 
     private static List<string> Errors(params RecordFieldEditViewModel[] fields) =>
@@ -41,6 +42,10 @@ public class RecordRulesTests
         Assert.Single(Errors(new RecordFieldTextEditViewModel("") { Mandatory = true, AllowAoOverride = true }));
         Assert.Empty(Errors(new RecordFieldTextEditViewModel("") { Mandatory = true, AllowAoOverride = true, IsAdmin = true }));
         Assert.Single(Errors(new RecordFieldCheckboxListEditViewModel { Mandatory = true, Items = { new CheckboxItemViewModel { Id = "a", Text = "A" } } }));
+        Assert.Single(Errors(new RecordFieldDropDownMultiEditViewModel("") { Mandatory = true, AllowAoOverride = true }));
+        Assert.Empty(Errors(new RecordFieldDropDownMultiEditViewModel("") { Mandatory = true, AllowAoOverride = true, IsAdmin = true }));
+        Assert.Equal(new[] { "Link of this type is mandatory" }, Errors(new RecordFieldLinksFieldEditViewModel { Mandatory = true, AllowAoOverride = true, EntityId = Guid.NewGuid().ToString() }));
+        Assert.Empty(Errors(new RecordFieldLinksFieldEditViewModel { Mandatory = true, AllowAoOverride = true, IsAdmin = true, EntityId = Guid.NewGuid().ToString() }));
     }
 
     [Fact]
@@ -51,6 +56,7 @@ public class RecordRulesTests
         Assert.Empty(Errors(new RecordFieldURLEditViewModel("not a url")));
         Assert.Equal(new[] { "Please provide a valid phone number, e.g.: +44 7222 555555" }, Errors(new RecordFieldPhoneNumberEditViewModel("555") { Mandatory = true }));
         Assert.Empty(Errors(new RecordFieldPhoneNumberEditViewModel("+44 7222 555555") { Mandatory = true }));
+        Assert.Empty(Errors(new RecordFieldPhoneNumberEditViewModel("7222 555555") { Mandatory = true }));
     }
 
     [Fact]

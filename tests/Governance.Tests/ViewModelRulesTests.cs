@@ -1,5 +1,10 @@
 using Governance.ServiceModel;
 using Governance.ViewModel;
+using Governance.ViewModel.Ixratra;
+using Governance.ViewModel.Records;
+using System.ComponentModel.DataAnnotations;
+using System.Globalization;
+using System.Reflection;
 
 namespace Governance.Tests;
 
@@ -39,5 +44,34 @@ public class ViewModelRulesTests
         Assert.Equal(Guid.Empty, regions[0].RegulatorRegionId);
         Assert.Equal(14, regions.Count);
         Assert.Equal(regions.OrderBy(r => r.DisplayOrder).Select(r => r.Region), RegulatorRegionsHelper.RegulatorRegionsOrdered.Select(r => r.Region));
+    }
+
+    [Fact]
+    public void AUnitRegistrationShowsAPropertyItHas()
+    {
+        var column = typeof(IxratraPathwayUnitRegistration).GetCustomAttribute<DisplayColumnAttribute>().DisplayColumn;
+
+        Assert.NotNull(typeof(IxratraPathwayUnitRegistration).GetProperty(column));
+    }
+
+    [Fact]
+    public void ANumericFieldReadsItsStoredValueWhateverTheCulture()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            var field = new RecordFieldNumericEditViewModel("1.5", 1);
+
+            Assert.Equal(1.5m, field.Value);
+            Assert.True(field.IsOrHasValue("1.5"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

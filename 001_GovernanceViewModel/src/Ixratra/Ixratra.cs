@@ -14,8 +14,8 @@ namespace Governance.ViewModel.Ixratra
 
         /// <summary>
         /// Adds each key once. If a second caller runs this while the dictionary already holds
-        /// these keys, Add throws ArgumentException for the duplicate Guid. The lock orders the
-        /// writers but does not stop a repeat fill.
+        /// these keys, Add throws ArgumentException for the duplicate Guid, so Levels calls it
+        /// only while it holds the lock and the dictionary is empty.
         /// </summary>
         static void PopulateLevels()
         {
@@ -41,15 +41,17 @@ namespace Governance.ViewModel.Ixratra
             get
             {
                 // _levels is readonly and set at declaration, so the null part of this test is
-                // always true. The fill runs only while the dictionary is empty. Two threads can
-                // both see Count == 0 before either takes the lock in PopulateLevels, and then the
-                // second fill throws.
-                if (!(_levels != null && _levels.Count > 0))
-                    PopulateLevels();
+                // always true. The fill runs only while the dictionary is empty, and the test
+                // runs under the same lock as the fill, so a second reader waits for the first
+                // fill instead of repeating it or seeing it half done.
+                lock (_levels)
+                {
+                    if (!(_levels != null && _levels.Count > 0))
+                        PopulateLevels();
+                }
 
                 // Returns the shared mutable dictionary itself, so callers can add or remove
-                // entries that every later reader will see. Reading it while another thread is
-                // filling it is not synchronised.
+                // entries that every later reader will see.
                 return _levels;
             }
         }

@@ -5,11 +5,10 @@ using System.ComponentModel.DataAnnotations;
 namespace Governance.ViewModel.Ixratra
 {
     /// <summary>
-    /// A unit registration; DisplayColumn names IxratraPathwayUnit rather than the PathwayUnit
-    /// property.
+    /// A unit registration; DisplayColumn names the PathwayUnit property.
     /// </summary>
     [Serializable]
-    [DisplayColumn(nameof(IxratraPathwayUnit))]
+    [DisplayColumn(nameof(PathwayUnit))]
     public class IxratraPathwayUnitRegistration
     {
         /// <summary>

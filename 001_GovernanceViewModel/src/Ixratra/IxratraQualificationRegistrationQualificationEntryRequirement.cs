@@ -62,18 +62,19 @@ namespace Governance.ViewModel.Ixratra
         private static Dictionary<Guid, string> _qualificationRegistrationQualificationEntryRequirementStatuses;
 
         /// <summary>
-        /// Replaces the field with a new dictionary and fills it with both entries. The lock is
-        /// taken on that new instance.
+        /// Fills a new dictionary with both entries, then puts it in the field, so a reader sees
+        /// either no table or the whole one. The lock is taken on that new instance.
         /// </summary>
         private static void PopulateQualificationRegistrationQualificationEntryRequirementStatuses()
         {
-            _qualificationRegistrationQualificationEntryRequirementStatuses = new Dictionary<Guid, string>();
+            var statuses = new Dictionary<Guid, string>();
             // Each id appears once here; adding a duplicate id would make Add throw.
-            lock (_qualificationRegistrationQualificationEntryRequirementStatuses)
+            lock (statuses)
             {
-                _qualificationRegistrationQualificationEntryRequirementStatuses.Add(Guid.Parse("D65696E2-C8D0-E511-B4B4-00155D037201"), "Achieved");
-                _qualificationRegistrationQualificationEntryRequirementStatuses.Add(Guid.Parse("E7787DEE-C8D0-E511-B4B4-00155D037201"), "Waived");
+                statuses.Add(Guid.Parse("D65696E2-C8D0-E511-B4B4-00155D037201"), "Achieved");
+                statuses.Add(Guid.Parse("E7787DEE-C8D0-E511-B4B4-00155D037201"), "Waived");
             }
+            _qualificationRegistrationQualificationEntryRequirementStatuses = statuses;
         }
 
         /// <summary>

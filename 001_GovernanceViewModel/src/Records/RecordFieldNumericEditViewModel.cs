@@ -16,15 +16,15 @@ public class RecordFieldNumericEditViewModel : RecordFieldEditViewModel<decimal>
     public int DecimalPlaces { get; set; }
 
     /// <summary>
-    /// When value is null, Value stays 0 and DecimalPlaces stays 0, not 2, because this constructor
-    /// does not run the default one.
+    /// The value is read in the invariant culture, as IsOrHasValue writes it; when value is null,
+    /// Value stays 0, and DecimalPlaces is the given count or 2 either way.
     /// </summary>
     public RecordFieldNumericEditViewModel(string? value, int? decimalPlaces)
     {
+        DecimalPlaces = decimalPlaces ?? 2;
         if (value != null)
         {
-            Value = decimal.Parse(value);
-            DecimalPlaces = decimalPlaces ?? 2;
+            Value = decimal.Parse(value, CultureInfo.InvariantCulture);
         }
     }
 

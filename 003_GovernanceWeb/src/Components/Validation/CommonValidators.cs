@@ -49,7 +49,7 @@ public static class CommonValidators
     {
         // Accepts a 4-digit then 6-digit block after an optional +country code and optional "(0)",
         // e.g. "+44 (0) 1234 567890".
-        const string pattern = @"^(?:\+\d{1,4}?\s*(?:\(?0\)?\s*)?)\d{4}\s*\d{6}$";
+        const string pattern = @"^(?:\+\d{1,4}?\s*(?:\(?0\)?\s*)?)?\d{4}\s*\d{6}$";
         return Match(arg, pattern);
     }
     /// <summary>

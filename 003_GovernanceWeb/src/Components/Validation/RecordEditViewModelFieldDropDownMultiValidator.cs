@@ -15,7 +15,7 @@ namespace Governance.Web.Components.Validation
         public RecordEditViewModelFieldDropDownMultiValidator()
         {
             //Mandatory member must have value
-            When(x => x.Mandatory && !x.AllowAoOverride, () =>
+            When(x => x.Mandatory && (!x.AllowAoOverride || !x.IsAdmin), () =>
             {
                 RuleFor(entity => entity.SelectedValuesString).NotNull().NotEmpty();
             });

@@ -21,7 +21,7 @@ namespace Governance.Web.Components.Validation
         public RecordEditViewModelFieldLinksValidator(List<LinkedEntityGridRowItemViewModel> LinkedEntities)
         {
             //Mandatory member must have value
-            When(x => x.Mandatory && !x.AllowAoOverride, () =>
+            When(x => x.Mandatory && (!x.AllowAoOverride || !x.IsAdmin), () =>
             {
                 RuleFor(entity => entity.EntityId)
                     .Must((entityId) =>

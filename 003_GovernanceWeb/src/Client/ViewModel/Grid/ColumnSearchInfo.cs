@@ -49,16 +49,14 @@ namespace Governance.Web.Client.ViewModel.Grid
 
             if (splitted != null && splitted.Length > 0)
             {
-                // An unreadable start date rejects the whole value, and ToValue stays unchanged.
-                if (DateTimeOffset.TryParse(splitted[0], out var value))
+                // An empty start date leaves the range open at its start; an unreadable one rejects
+                // the whole value, and ToValue stays unchanged.
+                if (DateTimeOffset.TryParse(splitted[0], out var value) || splitted[0].Length == 0)
                 {
-                    Value = value;
-                    // A missing or unreadable end date keeps the previous ToValue instead of
-                    // clearing it.
-                    if (splitted.Length > 1 && DateTimeOffset.TryParse(splitted[1], out var toValue))
-                    {
-                        ToValue = toValue;
-                    }
+                    Value = splitted[0].Length == 0 ? null : value;
+                    // A missing or unreadable end date clears ToValue, so the range is open at its
+                    // end.
+                    ToValue = splitted.Length > 1 && DateTimeOffset.TryParse(splitted[1], out var toValue) ? toValue : null;
                     return true;
                 }
             }
