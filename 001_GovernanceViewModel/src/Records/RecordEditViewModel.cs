@@ -61,9 +61,8 @@ public class RecordEditViewModel
         if (textfield != null) textfield.Value = value;
 
         RecordFieldNumericEditViewModel? numericField = NumericFields.FirstOrDefault(x => x.FieldId == fieldId);
-        // decimal.Parse uses the current culture, so "1,5" and "1.5" can give different results
-        // depending on the server's settings.
-        if (numericField is not null) numericField.Value = decimal.Parse(value);
+        // Read in the invariant culture, as the numeric field writes it, whatever the server's settings.
+        if (numericField is not null) numericField.Value = decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 
         RecordFieldRichTextEditViewModel? richTextField = RichTextFields.FirstOrDefault(x => x.FieldId == fieldId);
         if (richTextField is not null) richTextField.Value = value;
