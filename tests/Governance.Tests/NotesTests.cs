@@ -49,6 +49,7 @@ public class NotesTests : ClientContext
 
         // The list shows the stored note once it is read back.
         page.WaitForAssertion(() => Assert.Equal($"/note/{note.NoteId}/audit", page.Find(".note-item a.audit-link").GetAttribute("href")));
+        Assert.Contains("<p>The board approved them.</p>", page.Find(".note").TextContent);
         Act(page, () => page.Find(".note-item a[href='#']").Click());
         Act(page, () => page.Find("#note-title").Change("Minutes approved with changes"));
         Act(page, () => page.Find(".note-edit-modal form").Submit());

@@ -302,4 +302,33 @@ public class RecordsTests : ClientContext
         Store.EntityPermissions[Store.FindRole("User").RoleId] = new() { new() { PermissionId = Guid.NewGuid(), EntityId = risks.ToString(), PermissionTypeId = Governance.Utilities.Constants.PermissionTypeId.View.ToString() } };
         Assert.True(Http.GetAsync($"api/records/dash?entityId={risks}").Result.IsSuccessStatusCode);
     }
+
+    [Fact]
+    public void AnonymousVisitorKeepsTheEntriesOfARefusedSubmitAndGetsTheFormBackAfterTheThanks()
+    {
+        var page = Render<AnonymousRecordComponent>(p => p.Add(x => x.EntityId, Actions));
+        page.WaitForElement("input.rz-textbox");
+        // The description became mandatory after the visitor opened the form.
+        var description = Store.FindEntity(Actions).Fields.Single(f => f.FieldName == "Description");
+        description.Mandatory = true;
+        Act(page, () => page.Find("input.rz-textbox").Change("The car park lights are out"));
+        Act(page, () => page.Find("button.btn-primary").Click());
+        page.WaitForAssertion(() => Assert.Contains("Description: a value is required", page.Find(".alert-danger").TextContent));
+        Assert.Equal("The car park lights are out", page.Find("input.rz-textbox").GetAttribute("value"));
+
+        description.Mandatory = false;
+        Act(page, () => page.Find("button.btn-primary").Click());
+        page.WaitForAssertion(() => Assert.Contains("Your Form has been submitted successfully!", page.Markup));
+        page.WaitForAssertion(() => Assert.Empty(page.Find("input.rz-textbox").GetAttribute("value") ?? ""));
+        Assert.Single(StoredActions);
+    }
+
+    [Fact]
+    public void DashboardOfAnEntityThatIsGoneShowsAnError()
+    {
+        SignIn();
+        var messages = Render<Governance.Web.Client.Shared.Messages>();
+        Render<Dashboard>(p => p.Add(x => x.EntityId, Guid.NewGuid().ToString()));
+        messages.WaitForAssertion(() => Assert.Contains("Error occurred during this operation", messages.Markup));
+    }
 }

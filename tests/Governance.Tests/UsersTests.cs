@@ -156,6 +156,19 @@ public class UsersTests : ClientContext
     }
 
     [Fact]
+    public void AddUserWithoutTheRolesToChooseFromCreatesNothing()
+    {
+        AddUser("plain", "User");
+        SubmitSignIn("plain", Password).WaitForAssertion(() => Assert.Equal("plain", Principal.Value.Principal?.Name));
+        var messages = Render<Messages>();
+        var page = Render<AddUser>();
+        messages.WaitForAssertion(() => Assert.Contains("Error occurred during this operation", messages.Markup));
+
+        Click(page, () => page.Find(".list-group"), "Create");
+        Assert.Empty(page.FindAll("#first-name"));
+    }
+
+    [Fact]
     public void EditUserSavesNameEmailAndRolesThatShowAgainAfterAReload()
     {
         var user = AddUser("editme", "User");

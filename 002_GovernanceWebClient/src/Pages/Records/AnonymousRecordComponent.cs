@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using GA.Shared.UI;
@@ -58,6 +59,11 @@ public class AnonymousRecordComponent : ComponentBase, IDisposable
             return;
         }
 
+        if (_errorMessage != null)
+        {
+            builder.AddMarkupContent(5, "<div class=\"alert alert-danger\">" + WebUtility.HtmlEncode(_errorMessage) + "</div>");
+        }
+
         builder.OpenComponent<EntityRecordEditForm>(6);
         builder.AddAttribute(7, "ShowJustFields", true);
         builder.AddAttribute(8, "Record", Record);
@@ -110,15 +116,22 @@ public class AnonymousRecordComponent : ComponentBase, IDisposable
                     if (result.OK)
                     {
                         _showThankYou = true;
+                        _errorMessage = null;
                         
                         // Timer to hide thank you
                         _thankYouTimer = new Timer(OnTimerElapsed, null, TimeSpan.FromSeconds(5), Timeout.InfiniteTimeSpan);
                     }
+                    else
+                    {
+                        // A refused submit keeps the visitor's entries and shows why.
+                        _errorMessage = string.Join(" ", result.ErrorMessages);
+                        return;
+                    }
                     
                     try
                     {
-                        // A fresh blank record is loaded after every validated submit, whether or
-                        // not it succeeded, so the next visitor starts empty.
+                        // A fresh blank record is loaded after every successful submit, so the
+                        // next visitor starts empty.
                         Record = await EntityRecordDataService.GetNewRecordAnonymous(EntityId);
                     }
                     catch (Exception e)
@@ -146,6 +159,7 @@ public class AnonymousRecordComponent : ComponentBase, IDisposable
 
     private Timer _thankYouTimer;
     private bool _showThankYou;
+    private string _errorMessage;
     
     /// <summary>
     /// Runs on a timer thread, outside the renderer's own event flow.
@@ -154,7 +168,7 @@ public class AnonymousRecordComponent : ComponentBase, IDisposable
     { 
         _showThankYou = false;
         
-        StateHasChanged();
+        InvokeAsync(StateHasChanged);
         
         // The timer is one-shot, so disposing it here only releases it; Dispose also covers a page
         // closed before it fires.

@@ -4,12 +4,14 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
+using Fluxor;
 using Governance.ViewModel.Charts;
 using Governance.ViewModel.Records;
 using Governance.ViewModel.Constants;
 using Governance.Utilities.SmartEnums;
 using Governance.ViewModel.Grid;
 using Governance.Web.Client.Services;
+using Governance.Web.Client.Utils;
 using Governance.Web.Components;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -35,6 +37,8 @@ public class Dashboard : ComponentBase
     [Inject] private HttpClient Http { get; set; }
 
     [Inject] private LocalizationService Localization { get; set; }
+
+    [Inject] private IDispatcher Dispatcher { get; set; }
 
     public bool Expanded { get; set; } = true;
 
@@ -187,9 +191,24 @@ public class Dashboard : ComponentBase
     public async void Reload()
     {
         // Fired without await from OnParametersSetAsync, so this method finishes after the
-        // parameters-set phase and has to call StateHasChanged itself. If the request fails, the
-        // exception is raised on an async void method and cannot reach the caller.
-        Model = await Http.GetFromJsonAsync<DashboardViewModel>("/api/records/dash?entityId=" + EntityId);
+        // parameters-set phase and has to call StateHasChanged itself. A failed request shows an
+        // error, as no caller can catch it, and a reply for an entity no longer shown is dropped.
+        var entityId = EntityId;
+        DashboardViewModel model;
+        try
+        {
+            model = await Http.GetFromJsonAsync<DashboardViewModel>("/api/records/dash?entityId=" + entityId);
+        }
+        catch (Exception)
+        {
+            Dispatcher.ErrorMessage("Error occurred during this operation");
+            return;
+        }
+        if (entityId != EntityId)
+        {
+            return;
+        }
+        Model = model;
         DashboardItems = new List<DashboardItemViewModel>
                              {
                                  Model.ComplianceStatusRecords,

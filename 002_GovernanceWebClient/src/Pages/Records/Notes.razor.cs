@@ -155,7 +155,7 @@ public class Notes : ComponentBase
 
                 builder.OpenElement(53, "div");
                 builder.AddAttribute(54, "class", "mt-2");
-                builder.AddContent(55, (MarkupString)Note.Text);
+                builder.AddContent(55, Note.Text);
                 builder.CloseElement();
 
                 builder.OpenElement(56, "div");
@@ -226,13 +226,17 @@ public class Notes : ComponentBase
         {
             await ReloadData();
         }
+        else
+        {
+            Model.Notes.Remove(saveNote);
+        }
         StateHasChanged();
     }
 
     public async void SaveNote(NoteItemViewModel note)
     {
         var principal = await Principal.Load();
-        var saveNote = Model.Notes.First(x => x.NoteId == note.NoteId);
+        var saveNote = JsonSerializer.Deserialize<NoteItemViewModel>(JsonSerializer.Serialize(Model.Notes.First(x => x.NoteId == note.NoteId)))!;
         saveNote.Title = note.Title;
         saveNote.Text = note.Text;
         saveNote.NoteTypeId = note.NoteTypeId;

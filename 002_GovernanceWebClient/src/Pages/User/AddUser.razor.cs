@@ -152,14 +152,14 @@ namespace Governance.Web.Client.Pages.User
 
             // Entries without a role name are dropped, because the name serves as both the display
             // text and the id of each list item.
-            Roles = roles.Where(r => r.RoleName != null).ToArray();
+            Roles = roles?.Where(r => r.RoleName != null).ToArray();
         }
 
         public async Task Create()
         {
             // Form is set by the reference capture, which exists only once roles have loaded and
-            // the form has rendered.
-            if (Form.Validate())
+            // the form has rendered; until then there is nothing to create.
+            if (Form?.Validate() == true)
             {
                 var res = await ServiceCallHelper.ServiceAction(Dispatcher, async () =>
                 {

@@ -304,7 +304,7 @@ public class ManageUsers : FluxorComponent
             // failed unlock.
             if (result.OK)
             {
-                ReloadData();
+                await ReloadData();
             }
         }
     }
@@ -319,7 +319,7 @@ public class ManageUsers : FluxorComponent
                 await Http.DeleteAsync("api/admin/users/delete/" + user.Id.ToString()));
             if (result.OK)
             {
-                ReloadData();
+                await ReloadData();
             }
         }
     }
@@ -333,7 +333,7 @@ public class ManageUsers : FluxorComponent
             await Http.PostAsJsonAsync("api/admin/users/reset-mfa", new MfaResetRequestViewModel() { UserId = user.Id.ToString() }));
         if (result.OK)
         {
-            ReloadData();
+            await ReloadData();
         }
     }
 }
