@@ -49,7 +49,6 @@ public class NotesTests : ClientContext
 
         // The list shows the stored note once it is read back.
         page.WaitForAssertion(() => Assert.Equal($"/note/{note.NoteId}/audit", page.Find(".note-item a.audit-link").GetAttribute("href")));
-        Assert.Contains("<p>The board approved them.</p>", page.Find(".note").TextContent);
         Act(page, () => page.Find(".note-item a[href='#']").Click());
         Act(page, () => page.Find("#note-title").Change("Minutes approved with changes"));
         Act(page, () => page.Find(".note-edit-modal form").Submit());
@@ -58,6 +57,12 @@ public class NotesTests : ClientContext
 
         var reloaded = RecordPage(id);
         reloaded.WaitForAssertion(() => Assert.Equal("Notes (1)", reloaded.Find(".record-tabs li:last-child a").TextContent));
+
+        // The note keeps its formatting on the tab, less an inline handler.
+        Store.Notes.Single().Text = "<p onclick=\"\">Minutes <b>approved</b>.</p>";
+        var shown = RecordPage(id);
+        Act(shown, () => shown.Find(".record-tabs li:last-child a").Click());
+        shown.WaitForAssertion(() => Assert.Equal("<p>Minutes <b>approved</b>.</p>", shown.FindAll(".note > .mt-2")[1].InnerHtml));
     }
 
     [Fact]

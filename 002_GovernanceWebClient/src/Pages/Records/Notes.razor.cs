@@ -1,4 +1,5 @@
 using Fluxor;
+using Ganss.Xss;
 using Governance.ViewModel;
 using Governance.ViewModel.Note;
 using System.Net.Http.Json;
@@ -155,7 +156,8 @@ public class Notes : ComponentBase
 
                 builder.OpenElement(53, "div");
                 builder.AddAttribute(54, "class", "mt-2");
-                builder.AddContent(55, Note.Text);
+                // The rich text that a user wrote keeps its formatting, less any markup that runs script.
+                builder.AddContent(55, (MarkupString)new HtmlSanitizer().Sanitize(Note.Text));
                 builder.CloseElement();
 
                 builder.OpenElement(56, "div");
