@@ -171,6 +171,38 @@ public class EntitiesTests : ClientContext
     }
 
     [Fact]
+    public void ANewFieldGoesToTheGroupLeftAfterTheFirstGroupIsDeleted()
+    {
+        SignIn();
+        var id = SaveThroughApi("Risks");
+        var other = new EntityFieldGroupEditViewModel { FieldGroupId = Guid.NewGuid(), FieldGroupName = "Other", Permissions = new() };
+        StoredEntity("Risks").FieldGroups.Add(other);
+
+        var page = Render<EditEntity>(p => p.Add(x => x.EntityId, id));
+        page.WaitForElement("input[name=entity-name]");
+        Act(page, () => page.FindAll("a").First(a => a.TextContent == "Delete").Click());
+        Act(page, () => page.FindAll(".modal-footer button").First(b => b.TextContent == "Confirm").Click());
+        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("a"), a => a.TextContent == "Delete"));
+        AddField(page, "Severity", DataTypes.Text);
+        Act(page, () => page.Find("button.save-entity").Click());
+
+        page.WaitForAssertion(() => Assert.Equal(other.FieldGroupId.ToString(), StoredEntity("Risks").Fields.Single().FieldGroupId));
+        Assert.Equal(new[] { "Other" }, StoredEntity("Risks").FieldGroups.Select(g => g.FieldGroupName));
+    }
+
+    [Fact]
+    public void ThePermissionsFormRendersNothingUntilItIsGivenAModel()
+    {
+        SignIn();
+        var form = Render<Governance.Web.Client.Pages.Entities.Permissions.EntityPermissionsEditForm>();
+        Assert.Empty(form.Markup.Trim());
+
+        var model = Http.GetFromJsonAsync<Governance.ViewModel.EntityPermissions.EntityPermissionsScreenEditViewModel>("api/entity-permissions").Result;
+        form.Render(p => p.Add(x => x.Model, model));
+        form.WaitForAssertion(() => Assert.Contains(model.AvailableRoles.First().Text, form.Find("select[name=role]").TextContent));
+    }
+
+    [Fact]
     public void TheSeededActionsEntityOpensWithItsFieldsInAGroupAndSaves()
     {
         SignIn();

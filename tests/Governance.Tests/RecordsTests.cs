@@ -114,6 +114,21 @@ public class RecordsTests : ClientContext
     }
 
     [Fact]
+    public void AStatusInTheAddressFiltersTheListByTheColumnGiven()
+    {
+        SignIn();
+        CreateAction("Publish the minutes", Open);
+        CreateAction("Book the room", Done);
+        var status = Store.FindEntity(Actions).Fields.Single(f => f.FieldName == "Status").FieldId;
+        JSInterop.Setup<Radzen.Blazor.Rendering.Rect>("Radzen.createChart", _ => true).SetResult(new Radzen.Blazor.Rendering.Rect { Width = 300, Height = 200 });
+
+        Services.GetRequiredService<NavigationManager>().NavigateTo($"entity/{Actions}/records?columnId={status}&status={Done}");
+        var page = Render<EntityRecords>(p => p.Add(x => x.EntityId, Actions.ToString()));
+        page.WaitForAssertion(() => Assert.Single(page.FindAll(".grid tbody tr")));
+        Assert.Contains("Book the room", page.Find(".grid tbody").TextContent);
+    }
+
+    [Fact]
     public void RecordIsLoadedChangedAndSavedAndAnActionIsAddedLinkedToIt()
     {
         SignIn();
@@ -141,6 +156,38 @@ public class RecordsTests : ClientContext
         add.WaitForAssertion(() => Assert.Equal(2, StoredActions.Count));
         var action = StoredActions.Single(r => r.RecordId != id).RecordId.Value;
         add.WaitForAssertion(() => Assert.Equal(new[] { action }, Store.LinkedRecordIds(id)));
+    }
+
+    [Fact]
+    public void TheFieldsOfAReadOnlyGroupCannotBeChangedWhenItIsTheOnlyGroup()
+    {
+        SignIn();
+        var record = Http.GetFromJsonAsync<RecordEditViewModel>($"api/newrecord?entityId={Actions}").Result;
+        record.FieldGroups.Single().Readonly = true;
+
+        var form = Render<Governance.Web.Components.EntityRecordEditForm>(p => p.Add(x => x.Record, record));
+        form.WaitForAssertion(() => Assert.True(form.Find("input.rz-textbox").HasAttribute("disabled")));
+    }
+
+    [Fact]
+    public void AFailedParentRecordSearchIsShownAsAnError()
+    {
+        // Without a signed-in user the server answers 401.
+        var messages = Render<Governance.Web.Client.Shared.Messages>();
+        var form = Render<Governance.Web.Components.EntityRecordEditForm>(p => p.Add(x => x.Record, Store.BuildRecord(Store.FindEntity(Actions), null, null)));
+        form.InvokeAsync(() => form.Instance.OnSearchParentRecords("minutes"));
+        messages.WaitForAssertion(() => Assert.Contains("Error occurred during this operation", messages.Markup));
+    }
+
+    [Fact]
+    public void AFailedFieldListForTheExportIsShownAsAnErrorAndHidesTheSpinner()
+    {
+        // Without a signed-in user the server answers 401.
+        var messages = Render<Governance.Web.Client.Shared.Messages>();
+        var export = Render<Governance.Web.Components.Components.Modals.AdvancedExportOptionsModal>();
+        export.InvokeAsync(() => export.Instance.Open(Actions));
+        messages.WaitForAssertion(() => Assert.Contains("Error occurred during this operation", messages.Markup));
+        Assert.False(Services.GetRequiredService<IState<Governance.Web.Components.Store.Spinner.SpinnerState>>().Value.Show);
     }
 
     [Fact]

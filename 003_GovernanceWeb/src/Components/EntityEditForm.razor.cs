@@ -465,6 +465,9 @@ public class EntityEditForm : ComponentBase
         if (index >= 0)
         {
             Entity.FieldGroups.RemoveAt(index);
+            // The group's key goes too, and a new field defaults to the first group left, as on load.
+            FieldsByGroup.Remove(fieldGroup.FieldGroupId.ToString().ToLower());
+            Entity.NewField.FieldGroupId = Entity.FieldGroups.First().FieldGroupId.ToString().ToLower();
             StateHasChanged();
         }
     }

@@ -6,6 +6,7 @@ using Governance.ViewModel.LinkedEntities;
 using Governance.ViewModel.Records;
 using Governance.Web.Client.Pages.Records;
 using Governance.Web.Client.Services;
+using Governance.Web.Client.Utils;
 using Governance.Web.Components.Services;
 using Governance.Web.Components.Shared;
 using Governance.Web.Components.Validation;
@@ -24,6 +25,7 @@ using System.Text;
 using System.Threading.Tasks;
 using GA.Shared.UI.Blazor;
 using Governance.Web.Components.Components;
+using Fluxor;
 
 namespace Governance.Web.Components
 {
@@ -42,6 +44,9 @@ namespace Governance.Web.Components
 
         [Inject]
         private LocalizationService Localization { get; set; }
+
+        [Inject]
+        private IDispatcher Dispatcher { get; set; }
 
         [Parameter]
         public List<Guid> FieldIgnoreList { get; set; } = new List<Guid>();
@@ -246,9 +251,8 @@ namespace Governance.Web.Components
                     {
                         foreach (var field in GetGroupFields(fieldGroup))
                         {
-                            // Inside a section the group's own Readonly flag also locks its
-                            // fields, while the ungrouped path below uses only the record-level
-                            // flag.
+                            // The group's own Readonly flag locks its fields as well as the
+                            // record-level flag, in a section as in the ungrouped path below.
                             BuildField(groupBuilder, field, Record.ReadOnly || fieldGroup.Readonly);
                         }
                     }));
@@ -258,7 +262,7 @@ namespace Governance.Web.Components
                 {
                     foreach (var field in GetGroupFields(fieldGroup))
                     {
-                        BuildField(builder, field, Record.ReadOnly);
+                        BuildField(builder, field, Record.ReadOnly || fieldGroup.Readonly);
                     }
                 }
             }
@@ -301,7 +305,7 @@ namespace Governance.Web.Components
         }
 
         /// <summary>
-        /// async void: exceptions from the HTTP call are not awaited by the caller. The current
+        /// async void, so a failed HTTP call is caught here and shown as an error. The current
         /// record id is sent so the search can take it into account when listing candidate parents.
         /// </summary>
         public async void OnSearchParentRecords(string search)
@@ -312,8 +316,16 @@ namespace Governance.Web.Components
                 url = QueryHelpers.AddQueryString(url, "recordId", Record.RecordId.ToString());
             }
             // The response replaces the option list wholesale; StateHasChanged is needed because
-            // this runs outside Blazor's event completion once the await resumes.
-            Record.ParentRecords = await Http.GetFromJsonAsync<List<ListItemString>>(url);
+            // this runs outside Blazor's event completion once the await resumes. A failed search
+            // keeps the options listed so far.
+            try
+            {
+                Record.ParentRecords = await Http.GetFromJsonAsync<List<ListItemString>>(url);
+            }
+            catch (HttpRequestException)
+            {
+                MessageHelper.ErrorMessage(Dispatcher, "Error occurred during this operation");
+            }
 
             StateHasChanged();
         }

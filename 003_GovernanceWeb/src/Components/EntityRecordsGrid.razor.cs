@@ -668,7 +668,7 @@ namespace Governance.Web.Components
             }
             else if (!string.IsNullOrEmpty(status))
             {
-                var option = new SearchOptionViewModel() { ColumnId = columnId, SearchValue = searchValue };
+                var option = new SearchOptionViewModel() { ColumnId = columnId, SearchValue = status };
                 searchOptionsForGridOptions.Add(option);
             }
             else 

@@ -568,8 +568,9 @@ namespace Governance.Web.Client.Pages.LinkedEntities
                     SpinnerHelper.ShowSpinner(this.Dispatcher);
 
                     // The search text is placed in the options before the request so the server
-                    // receives it with the posted options.
+                    // receives it with the posted options. A new search starts on the first page.
                     SearchResultsGridOptions.Search = Model.SearchValue;
+                    SearchResultsGridOptions.PageIndex = 0;
                     
                     await this.ReloadSearchResultsData(true);
                 }
@@ -582,9 +583,9 @@ namespace Governance.Web.Client.Pages.LinkedEntities
 
         public async Task Cancel()
         {
-            // This navigates to the records list of the current entity, so Model must already be
-            // loaded.
-            this.Navigation.NavigateTo($"entity/{this.Model.EntityId}/records");
+            // This navigates to the records list of the current entity, or to the entities list
+            // while Model is not loaded.
+            this.Navigation.NavigateTo(this.Model == null ? "entities" : $"entity/{this.Model.EntityId}/records");
         }
     }
 }

@@ -45,6 +45,12 @@ namespace Governance.Web.Client.Pages.Entities.Permissions
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
+            // Nothing renders until the parent supplies a Model.
+            if (Model == null)
+            {
+                return;
+            }
+
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "panel panel-default ga-overview-panel mb-2");
 

@@ -105,6 +105,12 @@ public class EntityPermissionsAudit : ComponentBase
         // Posts the same options instance handed to the grid, so the page index and size the grid
         // holds drive this request.
         var responseMessage = await Http.PostAsJsonAsync(url, GridOptions);
+        // An error status is not grid data; the rows shown stay as they are.
+        if (!responseMessage.IsSuccessStatusCode)
+        {
+            return;
+        }
+
         var gridData = await responseMessage.Content.ReadFromJsonAsync<PagedViewModel<AuditGridRowItemViewModel>>();
 
         // Only the rows are replaced and the columns from the initial load are kept. This assumes

@@ -137,10 +137,11 @@ public class EntityRecordAudit : ComponentBase
 
     /// <summary>
     /// Blazor reuses this instance when navigating between records on the same route, so both grids
-    /// are rebuilt here for the new RecordId.
+    /// are rebuilt here for the new RecordId, each back on its first page.
     /// </summary>
     protected override async Task OnParametersSetAsync()
     {
+        RecordGridOptions.PageIndex = ValuesGridOptions.PageIndex = 0;
         await InitializeGrid();
     }
 

@@ -130,10 +130,11 @@ public class LinkedEntitiesAudit : ComponentBase
 
     /// <summary>
     /// Called after every parameter change, including a new RecordId on the reused instance, so
-    /// both grids are fetched and rebuilt each time.
+    /// both grids are fetched and rebuilt each time, each back on its first page.
     /// </summary>
     protected override async Task OnParametersSetAsync()
     {
+        ExternalGridOptions.PageIndex = InternalGridOptions.PageIndex = 0;
         await InitializeGrid();
     }
 

@@ -8,6 +8,7 @@ using Governance.ViewModel.Records;
 using GA.Shared.UI.Blazor;
 using Governance.Web.Services;
 using Governance.Web.Components.Utils;
+using Governance.Web.Client.Utils;
 using Fluxor;
 
 namespace Governance.Web.Components.Components.Modals
@@ -109,19 +110,29 @@ namespace Governance.Web.Components.Components.Modals
 
         /// <summary>
         /// The selection and model are rebuilt on every open so choices from an earlier export do
-        /// not carry over. The dictionary indexer throws KeyNotFoundException if the result has no
-        /// entry for entityId. StateHasChanged runs before the modal opens so the lists show the
-        /// new fields.
+        /// not carry over. A failed fetch, or a result with no entry for entityId, shows an error
+        /// and leaves the modal closed; the spinner is hidden either way. StateHasChanged runs
+        /// before the modal opens so the lists show the new fields.
         /// </summary>
         public async void Open(Guid entityId)
         {
             SpinnerHelper.ShowSpinner(Dispatcher);
-            _sortableListItems = (await EntityDataService.GetFieldListsForEntity(new[] { entityId }))[entityId];
-            _selectedSortableListItems = new List<FieldViewModel>();
-            _model = new AdvancedExportOptionsViewModel() { EntityId = entityId };
-            StateHasChanged();
-            _modal.Open();
-            SpinnerHelper.HideSpinner(Dispatcher);
+            try
+            {
+                _sortableListItems = (await EntityDataService.GetFieldListsForEntity(new[] { entityId }))[entityId];
+                _selectedSortableListItems = new List<FieldViewModel>();
+                _model = new AdvancedExportOptionsViewModel() { EntityId = entityId };
+                StateHasChanged();
+                _modal.Open();
+            }
+            catch (Exception e) when (e is HttpRequestException or KeyNotFoundException)
+            {
+                MessageHelper.ErrorMessage(Dispatcher, "Error occurred during this operation");
+            }
+            finally
+            {
+                SpinnerHelper.HideSpinner(Dispatcher);
+            }
         }
 
         /// <summary>
