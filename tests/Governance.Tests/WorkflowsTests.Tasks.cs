@@ -72,6 +72,25 @@ public partial class WorkflowsTests
         ClickInModal(page, "Re-Assign Task", "Re-Assign Task");
         page.WaitForAssertion(() => Assert.Equal(bob.UserId, task.AssignedUserId));
         Assert.Contains(Store.SentEmails, e => e.SentTo == bob.Email && e.Subject.Contains("Review"));
+
+        // Once closed, the list no longer shows the task that is now bob's.
+        ClickInModal(page, "Policy review", "Cancel");
+        page.WaitForAssertion(() => Assert.Null(Row(page, "Review")));
+    }
+
+    [Fact]
+    public void TaskCompletionUserSelectionShowsNoAssigneeForAnOutcomeWithoutANextStep()
+    {
+        var template = AddTemplate(AddTeam("Reviewers", Store.FindUser(AdminName)));
+        var review = Start(template).Tasks.Single();
+        var outcomes = template.WorkflowTaskTemplates.First().TaskOutcomes;
+        SignIn();
+        var modal = Render<OnRecordTaskCompleteUserSelectionModal>();
+
+        modal.InvokeAsync(() => modal.Instance.Open(review.WorkflowTaskId, outcomes.First().WorkflowTaskOutcomeId, default));
+        modal.WaitForAssertion(() => Assert.Single(modal.FindComponents<UserAssignmentSelector>()));
+        modal.InvokeAsync(() => modal.Instance.Open(review.WorkflowTaskId, outcomes.Last().WorkflowTaskOutcomeId, default));
+        modal.WaitForAssertion(() => Assert.Empty(modal.FindComponents<UserAssignmentSelector>()));
     }
 
     [Fact]

@@ -171,6 +171,10 @@ public partial class WorkflowsTests : ClientContext
         page.WaitForAssertion(() => Assert.Contains("Create New Workflow Team", page.Find(".modal-title").TextContent));
         Enter(page, ".modal-body", "Team Name", "Reviewers");
         Choose<Governance.ViewModel.Identity.UserInfo, Guid?>(page, "User to add to team", rita.UserId);
+        // A search typed after the choice that leaves the chosen user out still adds that user.
+        var users = page.FindComponents<GaDropdownInput<Governance.ViewModel.Identity.UserInfo, Guid?>>().Last();
+        users.InvokeAsync(() => users.Instance.LoadData.InvokeAsync(new GaLoadDataArgs { Filter = "admin" }));
+        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindComponents<GaDropdownInput<Governance.ViewModel.Identity.UserInfo, Guid?>>().Last().Instance.Data, u => u.UserId == rita.UserId));
         Click(page, ".modal-body", "Add User To Queue");
         page.WaitForAssertion(() => Assert.NotNull(Row(page, "rita")));
         Click(page, ".modal-footer", "Create Team");
@@ -329,6 +333,16 @@ public partial class WorkflowsTests : ClientContext
         Assert.Equal(DateTime.UtcNow.Date.AddDays(2), task.TaskDueDate);
         Assert.Equal(drill.RecordId, workflow.Links.Single().EntityId);
         Assert.Contains(Store.SentEmails, e => e.SentTo == rita.Email && e.Subject.Contains("Review"));
+    }
+
+    [Fact]
+    public void StartWorkflowForATemplateThatIsNotFoundShowsThePageWithoutATask()
+    {
+        SignIn();
+        var page = Render<StartWorkflow>(p => p.Add(e => e.WorkflowTemplateId, Guid.NewGuid()));
+        page.WaitForAssertion(() => Assert.Contains("Initial task", page.Markup));
+        Click(page, ".list-group", "Start Workflow");
+        Assert.Empty(Store.Workflows);
     }
 
     [Fact]

@@ -113,7 +113,7 @@ public class BootstrapSelect : InputSelect<string>
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         if (firstRender)
-            await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", this.Id, DotNetObjectReference.Create(this), "Please select", this.CurrentValue);
+            await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", this.Id, _objRef = DotNetObjectReference.Create(this), "Please select", this.CurrentValue);
         await base.OnAfterRenderAsync(firstRender);
         // Refresh runs after every render so the widget picks up options rebuilt by Blazor.
         await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.refresh", this.Id);
@@ -125,6 +125,7 @@ public class BootstrapSelect : InputSelect<string>
     }
 
     private System.Timers.Timer updateTimer;
+    private DotNetObjectReference<BootstrapSelect>? _objRef;
 
 
     [JSInvokable]
@@ -162,6 +163,9 @@ public class BootstrapSelect : InputSelect<string>
         // The widget is torn down on the script side by id before the base form component
         // disposes.
         this.JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.destroy", new object[] { this.Id });
+        updateTimer?.Stop();
+        updateTimer?.Dispose();
+        _objRef?.Dispose();
         base.Dispose(disposing);
     }
 }

@@ -61,6 +61,7 @@ public class BootstrapSelectMulti : InputSelect<string>
     #region Private Properties
 
     private List<string> SelectedIds = new();
+    private DotNetObjectReference<BootstrapSelectMulti>? _objRef;
     public char Sep => ';';
     
     [Inject]
@@ -85,7 +86,7 @@ public class BootstrapSelectMulti : InputSelect<string>
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         if (firstRender)
-            await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, DotNetObjectReference.Create(this), "Please select", SelectedIds.ToArray());
+            await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, _objRef = DotNetObjectReference.Create(this), "Please select", SelectedIds.ToArray());
         await base.OnAfterRenderAsync(firstRender);
         await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.refresh", Id);
     }
@@ -95,8 +96,8 @@ public class BootstrapSelectMulti : InputSelect<string>
     {
         Console.WriteLine(CurrentValue);
         // The stored string is split on the separator into the working list, so "a;b" becomes
-        // ["a", "b"]; a null value gives an empty list.
-        SelectedIds = CurrentValue?.Split(Sep).ToList() ?? new List<string>();
+        // ["a", "b"]; a null or empty value gives an empty list.
+        SelectedIds = CurrentValue?.Split(Sep, StringSplitOptions.RemoveEmptyEntries).ToList() ?? new List<string>();
 
     }
 
@@ -165,6 +166,7 @@ public class BootstrapSelectMulti : InputSelect<string>
         // The widget is torn down on the script side by id before the base form component
         // disposes.
         this.JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.destroy", new object[] { this.Id });
+        _objRef?.Dispose();
         base.Dispose(disposing);
     }
 }

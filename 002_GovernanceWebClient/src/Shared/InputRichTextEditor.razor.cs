@@ -32,6 +32,7 @@ namespace Governance.Web.Client.Shared
     IJSRuntime JSRuntime { get; set; }
 
     private readonly string uid = Guid.NewGuid().ToString().ToLower().Replace("-", "");
+    private DotNetObjectReference<InputRichTextEditor> _objRef;
     
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
@@ -41,7 +42,7 @@ namespace Governance.Web.Client.Shared
         await JSRuntime.InvokeVoidAsync(
                           "CKEditorInterop.init",
                           Id,
-                          DotNetObjectReference.Create(this));
+                          _objRef = DotNetObjectReference.Create(this));
       }
 
       // Important, otherwise CurrentValueAsString don't get updated and instead
@@ -80,6 +81,7 @@ namespace Governance.Web.Client.Shared
       JSRuntime.InvokeVoidAsync(
         "CKEditorInterop.destroy",
           Id);
+      _objRef?.Dispose();
 
       base.Dispose(disposing);
     }

@@ -619,9 +619,10 @@ namespace Governance.Web.Client.Pages.Workflows
      
                 // The task is reloaded so the new assignee is read back. After that,
                 // RefreshModalData recomputes the read-only flag and the buttons.
-                _thisTask = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
-                if (_thisTask == null)
+                var task = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
+                if (task == null)
                     return;
+                _thisTask = task;
 
                 await RefreshModalData(_thisTask);
             }
@@ -634,12 +635,15 @@ namespace Governance.Web.Client.Pages.Workflows
                 _dueDateModal?.Open(_thisTask.WorkflowTaskId, _thisTask.TaskDueDate, EventCallback.Factory.Create(this,
                     async () =>
                     {
+                        // The due date changed on the server, so the parent is told on close.
+                        _dataHasChanged = true;
                         // The task is reloaded after the due date changes so the displayed date
                         // and buttons reflect the server. If the task can no longer be found, the
                         // modal is left as it is.
-                        _thisTask = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
-                        if (_thisTask == null)
+                        var task = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
+                        if (task == null)
                             return;
+                        _thisTask = task;
                         await RefreshModalData(_thisTask);
                     })
                 );
@@ -652,11 +656,14 @@ namespace Governance.Web.Client.Pages.Workflows
             {
                 _adminReassignTaskModal?.Open(_thisTask.WorkflowTaskId, EventCallback.Factory.Create(this, async () =>
                 {
+                    // The assignee changed on the server, so the parent is told on close.
+                    _dataHasChanged = true;
                     // After reassignment the assignee may no longer be the current user, so the
                     // read-only flag and buttons are recomputed from the reloaded task.
-                    _thisTask = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
-                    if (_thisTask == null)
+                    var task = await WorkflowDataService.GetWorkflowTask(_thisTask.WorkflowTaskId);
+                    if (task == null)
                         return;
+                    _thisTask = task;
                     await RefreshModalData(_thisTask);
                 }
                 ));

@@ -176,9 +176,8 @@ public partial class CreateNewTaskTemplateModal : ComponentBase
         // The route takes a grid's filter expression, so the typed text becomes a name search.
         var where = string.IsNullOrEmpty(args.Filter) ? "" : $"x => x.WorkflowQueueName.ToLower().Contains(\"{args.Filter.ToLower()}\")";
         _possibleQueues = (await WorkflowDataService.GetWorkflowQueuesGridViewModel(where, args.OrderBy, args.Skip, args.Top)).Items.ToList();
-        // Unlike users, the selected queue is inserted on every load, even if the page already
-        // contains it.
-        if (_model.MustAssignToQueueId != null)
+        // As for users, the selected queue is inserted unless the page already contains it.
+        if (_model.MustAssignToQueueId != null && !_possibleQueues.Any(q => q.WorkflowQueueId == _model.MustAssignToQueueId))
         {
             var queue = await WorkflowDataService.GetWorkflowQueue(_model.MustAssignToQueueId.Value);
             if (queue != null)

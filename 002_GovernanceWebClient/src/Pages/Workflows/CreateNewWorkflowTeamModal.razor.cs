@@ -175,10 +175,10 @@ public partial class CreateNewWorkflowTeamModal : ComponentBase
     }
 
     /// <summary>
-    /// async void: callers cannot await it or see its exceptions, and the modal opens only after
-    /// both user lists have loaded.
+    /// Callers await it, so they see its exceptions, and the modal opens only after both user
+    /// lists have loaded.
     /// </summary>
-    public async void Open(EventCallback<WorkflowQueueViewModel> onSaving, WorkflowQueueViewModel existingViewModel)
+    public async Task Open(EventCallback<WorkflowQueueViewModel> onSaving, WorkflowQueueViewModel existingViewModel)
     {
         // Clears the selection left over from a previous opening, which would otherwise still show
         // the add button.
@@ -309,7 +309,9 @@ public partial class CreateNewWorkflowTeamModal : ComponentBase
                 TimeAddedToQueue = null,
                 WorkflowQueueUserId = Guid.NewGuid(),
                 UserId = _currentSelectedUserToAdd.Value,
-                Username = _possibleUsers.First(u => u.UserId == _currentSelectedUserToAdd.Value).UserName
+                // A filter typed after the choice may have dropped the user from the candidates.
+                Username = (_possibleUsers.FirstOrDefault(u => u.UserId == _currentSelectedUserToAdd.Value)
+                            ?? await UserDataService.GetUserInfoForId(_currentSelectedUserToAdd.Value))?.UserName
             });
             // Clearing the selection hides the add button until another user is chosen.
             _currentSelectedUserToAdd = null;

@@ -73,6 +73,9 @@ namespace Governance.Web.Client.Pages.Workflows
             _workflowTaskId = workflowTaskId;
             _selectedOutcomeId = selectedOutcomeId;
             _onSave = onSave;
+            // Cleared on each opening, so an outcome without a next task never keeps the one found
+            // for an earlier opening.
+            _resultingTask = null;
 
             if (workflowTaskViewModel != null)
             {
@@ -90,8 +93,6 @@ namespace Governance.Web.Client.Pages.Workflows
                     WorkflowTaskTemplateViewModel? resultingTask
                         = await WorkflowDataService.GetWorkflowTaskTemplate(nextTaskId.Value);
 
-                    // _resultingTask is only ever assigned, never cleared, so a later Open without
-                    // a next task keeps the previous one.
                     _resultingTask = resultingTask;
                 }
             }

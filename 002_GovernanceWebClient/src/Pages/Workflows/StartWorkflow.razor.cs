@@ -66,15 +66,14 @@ namespace Governance.Web.Client.Pages.Workflows
                         details.CloseComponent();
 
                         details.OpenComponent<UserAssignmentSelector>(21);
-                        // Reads _firstTask without a null check, so this branch expects the
-                        // template to have at least one task.
-                        details.AddAttribute(22, "ResultingTaskTemplateId", (object)(Guid?)_firstTask.WorkflowTaskTemplateId);
+                        // A template that was not found gives no first task, and so no id.
+                        details.AddAttribute(22, "ResultingTaskTemplateId", (object)_firstTask?.WorkflowTaskTemplateId);
                         details.AddAttribute(23, "AssignedUser", (object)_assignedUser);
                         details.CloseComponent();
 
                         // The record dropdown appears only when the first task names an entity
                         // type it must be linked to.
-                        if (_firstTask.SelectedMustAssociatedWithEntityId.HasValue)
+                        if (_firstTask?.SelectedMustAssociatedWithEntityId != null)
                         {
                             details.OpenComponent<GaDropdownInput<EntityRecordViewModel, Guid>>(26);
                             details.AddAttribute(27, "Label", "Please select a '" + _firstTask.SelectedMustAssociateWithEntityName + "'");

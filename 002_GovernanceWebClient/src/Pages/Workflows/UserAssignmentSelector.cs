@@ -113,10 +113,11 @@ public partial class UserAssignmentSelector : ComponentBase
     }
 
     /// <summary>
-    /// async void, so nothing awaits it; it only records the id, and the name stays cleared.
+    /// async void, so nothing awaits it; it records the id and the name of the chosen user.
     /// </summary>
     private async void UpdateSelectedUser(Guid userId)
     {
         AssignedUser.AssignedUserId = userId;
+        AssignedUser.AssignedUserName = _userSelectionOptions.FirstOrDefault(u => u.UserId == userId)?.UserName;
     }
 }

@@ -77,6 +77,6 @@ public partial class WorkflowTasks
     /// </summary>
     private async Task Refresh()
     {
-        _gaGrid?.Reload();
+        await _gaGrid?.Reload();
     }
 }

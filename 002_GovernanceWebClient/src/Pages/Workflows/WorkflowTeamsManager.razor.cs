@@ -34,7 +34,7 @@ public partial class WorkflowTeamsManager
     /// </summary>
     private async Task RowSelected(WorkflowQueueViewModel selectedQueue)
     {
-        _createNewTeamModal
+        await _createNewTeamModal
             ?.Open(EventCallback.Factory.Create<WorkflowQueueViewModel?>(this, async () => { await _gaGrid?.Reload(); }),
                 selectedQueue);
     }
@@ -44,7 +44,7 @@ public partial class WorkflowTeamsManager
     /// </summary>
     private async Task CreateNewQueue()
     {
-        _createNewTeamModal
+        await _createNewTeamModal
             ?.Open(EventCallback.Factory.Create<WorkflowQueueViewModel?>(this, async () => { await _gaGrid?.Reload(); }),
                 null);
     }
