@@ -151,5 +151,33 @@ public class DocumentsTests : ClientContext
 
         var filtered = Services.GetRequiredService<GaDocDataService>().GetDocuments("x => (x.DocumentName ?? \"\").ToLower().Contains(\"policy\")", "DocumentName desc", 0, 10).Result;
         Assert.Equal(new[] { "Travel policy", "Conflict policy" }, filtered.Items.Select(d => d.DocumentName));
+
+        var plan = AddDocument("R&D plan", DateTime.Now);
+        var workflowId = Guid.NewGuid();
+        Store.AttachDocument(plan.DocumentId, GaDocExternalEntityTypes.MonarchWorkflow, workflowId, AdminName);
+        var byName = "x => (x.DocumentName ?? \"\").ToLower().Contains(\"r&d\")";
+        Assert.Equal("R&D plan", Assert.Single(Services.GetRequiredService<GaDocDataService>().GetDocuments(byName, "DocumentName", 0, 10).Result.Items).DocumentName);
+        Assert.Equal("R&D plan", Assert.Single(Services.GetRequiredService<GaDocDataService>().GetDocumentsAttachedToAbstractType(workflowId, GaDocExternalEntityTypes.MonarchWorkflow, byName, "DocumentName", 0, 10).Result.Items).DocumentName);
+    }
+
+    [Fact]
+    public void NewDocumentIsUploadedAndAttachedToTheTargetOfTheTypeThatTheModalIsFor()
+    {
+        SignIn();
+        var workflowId = Guid.NewGuid();
+        var modal = Render<DocumentAttachmentsModal>(p => p.Add(x => x.AbstractTypeId, GaDocExternalEntityTypes.MonarchWorkflow));
+        modal.InvokeAsync(() => modal.Instance.Open(Guid.Empty, Guid.Empty, workflowId, true, false));
+
+        Act(modal, () => modal.FindAll("button").First(e => e.TextContent.Trim() == "Add New Document").Click());
+        var add = modal.FindComponent<AddNewDocumentModal>();
+        add.WaitForComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("Terms of the review", "terms.txt"));
+        add.InvokeAsync(() => add.FindComponent<GaTextInput>().Instance.FieldChanged.InvokeAsync("Review terms"));
+        add.InvokeAsync(() => add.FindComponent<GaDropdownInput<DocumentCategoryViewModel, Guid>>().Instance.FieldChanged.InvokeAsync(Policies));
+        Act(modal, () => modal.FindAll(".modal-footer button").First(e => e.TextContent.Trim() == "Create and Attach").Click());
+
+        modal.WaitForAssertion(() => Assert.Single(Store.DocumentAttachments));
+        var attachment = Store.DocumentAttachments.Single();
+        Assert.Equal((GaDocExternalEntityTypes.MonarchWorkflow, workflowId), (attachment.AttachmentTypeId, attachment.TargetId));
+        Assert.Empty(Store.Documents.Single().ExternalTypesToRestrictTo);
     }
 }

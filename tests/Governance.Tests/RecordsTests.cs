@@ -111,6 +111,8 @@ public class RecordsTests : ClientContext
         page.WaitForAssertion(() => Assert.Equal(10, page.FindAll(".grid tbody tr").Count));
         Act(page, () => page.FindAll(".page-link").First(a => a.TextContent == "2").Click());
         page.WaitForAssertion(() => Assert.Single(page.FindAll(".grid tbody tr")));
+        Act(page, () => page.Find("select[name=page-size]").Change(int.MaxValue.ToString()));
+        page.WaitForAssertion(() => Assert.Equal(11, page.FindAll(".grid tbody tr").Count));
     }
 
     [Fact]

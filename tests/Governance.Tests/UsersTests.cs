@@ -175,6 +175,19 @@ public class UsersTests : ClientContext
     }
 
     [Fact]
+    public void RolesUntickedToNoneAndTickedAgainHoldOnlyTheNewRole()
+    {
+        var user = AddUser("retitled", "User");
+        SignInAsAdmin();
+        var page = Render<EditUser>(p => p.Add(e => e.UserId, user.UserId.ToString()));
+        page.WaitForAssertion(() => Assert.Equal("User", page.FindComponent<BootstrapSelectMulti>().Instance.Value));
+        var picker = page.FindComponent<BootstrapSelectMulti>();
+        picker.InvokeAsync(() => picker.Instance.DataChanged(picker.Instance.Options.FindIndex(o => o.Id == "User"), false)).GetAwaiter().GetResult();
+        ChooseRoles(page, "Centres");
+        Assert.Equal("Centres", picker.Instance.Value);
+    }
+
+    [Fact]
     public void EntityPermissionsSavedForARoleGiveItsUsersThatPermission()
     {
         var reader = AddUser("reader", "User");

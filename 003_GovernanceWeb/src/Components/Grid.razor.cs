@@ -12,7 +12,7 @@ using Governance.ViewModel;
 
 namespace Governance.Web.Components
 {
-    public partial class Grid<TRowItem> where TRowItem : GridRowItemViewModel
+    public partial class Grid<TRowItem> : IDisposable where TRowItem : GridRowItemViewModel
     {
         [Parameter]
         public List<GridColumnInfo> Columns { get; set; }
@@ -81,10 +81,18 @@ namespace Governance.Web.Components
             {
                 Console.WriteLine("Timer");
                 // Elapsed fires on a thread-pool thread, so the reload is marshalled back through
-                // InvokeAsync onto the renderer's context before touching component state.
-                InvokeAsync(() =>
+                // InvokeAsync onto the renderer's context before touching component state. A failed
+                // reload is handed to the renderer, as one from an event handler is.
+                InvokeAsync(async () =>
                 {
-                    ReloadData(Filters);
+                    try
+                    {
+                        await ReloadData(Filters);
+                    }
+                    catch (Exception ex)
+                    {
+                        await DispatchExceptionAsync(ex);
+                    }
                 });
             };
 
@@ -121,7 +129,15 @@ namespace Governance.Web.Components
             }
             else
             {
-                ReloadData(Filters);
+                // A failed reload is handed to the renderer, as one from an event handler is.
+                try
+                {
+                    await ReloadData(Filters);
+                }
+                catch (Exception ex)
+                {
+                    await DispatchExceptionAsync(ex);
+                }
             }
         }
 
@@ -134,22 +150,29 @@ namespace Governance.Web.Components
         public async void OnPageSizeChange(ChangeEventArgs args)
         {
             // A value that fails to parse leaves result at zero, which is then stored as the page
-            // size.
+            // size. The grid goes back to the first page, which every page size has.
             int.TryParse(args.Value.ToString(), out int result);
             GridOptions.PageSize = result;
+            GridOptions.PageIndex = 0;
             await ReloadData(Filters);
         }
 
-        private void ToggleFilters()
+        private async Task ToggleFilters()
         {
             Filters = !Filters;
             // Hiding the filters clears the current search and reloads; showing them only redraws.
             if (!Filters)
             {
                 Utils.GridHelper.ResetSearch(Columns, GridOptions);
-                ReloadData(Filters);
+                await ReloadData(Filters);
             }
             StateHasChanged();
+        }
+
+        public void Dispose()
+        {
+            updateTimer?.Stop();
+            updateTimer?.Dispose();
         }
     }
 }

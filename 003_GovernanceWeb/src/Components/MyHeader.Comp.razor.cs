@@ -43,7 +43,7 @@ namespace Governance.Web.Components
                     __builder.OpenElement(7, "span");
                     // A caret shows the direction only on the column whose key matches
                     // SortingField. Every other sortable column shows the neutral elevator icon.
-                    __builder.AddAttribute(8, "class", "oi float-right " + ((this.GridOptions?.SortingField == (column.PropertyName ?? column.Id)) ? (this.GridOptions.IsDesc ? "oi-caret-bottom" : "oi-caret-top") : "oi-elevator"));
+                    __builder.AddAttribute(8, "class", "oi float-right " + ((this.GridOptions?.SortingField == (!string.IsNullOrEmpty(column.PropertyName) ? column.PropertyName : column.Id)) ? (this.GridOptions.IsDesc ? "oi-caret-bottom" : "oi-caret-top") : "oi-elevator"));
                     __builder.AddAttribute(9, "aria-hidden", "true");
                     __builder.AddAttribute(10, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (System.Action)(() =>
                     {
@@ -382,9 +382,8 @@ namespace Governance.Web.Components
         /// </summary>
         public async void Search(GridColumnInfo column, string val, bool debounce)
         {
-            // Search options are keyed by column Id. The Id test means a column with a null or
-            // empty Id never matches an existing option.
-            var searchOption = GridOptions.SearchOptions.FirstOrDefault(x => !string.IsNullOrEmpty(column.Id) && x.ColumnId == column.Id);
+            // Search options are keyed by column Id.
+            var searchOption = GridOptions.SearchOptions.FirstOrDefault(x => x.ColumnId == column.Id);
             // A null or empty value removes the column's option rather than storing an empty
             // string, so clearing any filter drops it from GridOptions. A non-empty value updates
             // the column's single entry, or adds one if none exists.

@@ -43,15 +43,15 @@ public class CollapsableSection : ComponentBase
     collapsed = InitialCollapsedState;
   }
 
-  private void ActionPressed()
+  private Task ActionPressed()
   {
-    // The returned task is discarded, so a failing host handler is not awaited here.
-    OnActionPressed.InvokeAsync();
+    // The host handler's task is returned, so a failure in it reaches the renderer.
+    return OnActionPressed.InvokeAsync();
   }
 
-  private void ButtonPress()
+  private Task ButtonPress()
   {
-    OnButtonPressed.InvokeAsync();
+    return OnButtonPressed.InvokeAsync();
   }
 
   protected override void BuildRenderTree(RenderTreeBuilder builder)

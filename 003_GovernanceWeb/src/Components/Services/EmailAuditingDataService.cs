@@ -45,8 +45,8 @@ public class EmailAuditingDataService
         var requestViewModel = new GetBodyRequestViewModel { SentEmailId = sentEmailId };
 
         var httpResponse = await _httpClient.PostAsJsonAsync("api/EmailAuditing/Body", requestViewModel);
-        // The response status is not checked before the body is read, so a failed request surfaces
-        // as a read result or exception.
+        // A failed request throws here rather than having its error body read as a body response.
+        httpResponse.EnsureSuccessStatusCode();
         var responseViewModel = await httpResponse.Content.ReadFromJsonAsync<GetBodyResponseViewModel>();
 
         return responseViewModel;

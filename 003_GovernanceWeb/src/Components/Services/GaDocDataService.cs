@@ -27,9 +27,8 @@ public class GaDocDataService
 
     public async Task<GridViewModel<DocumentAttachmentViewModel>> GetDocumentsAttachedToAbstractType(Guid targetId, Guid attachmentTypeId, string where, string orderBy, int? skip, int? take)
     {
-        // Values are interpolated without escaping, so characters such as & or # inside where or
-        // orderBy change the query; a null skip or take becomes an empty value.
-        var stringBuilder = $"api/{attachmentTypeId}/{targetId}/documents?where={where}&orderBy={orderBy}&skip={skip}&take={take}";
+        // A null skip or take becomes an empty value.
+        var stringBuilder = $"api/{attachmentTypeId}/{targetId}/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
 
         return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentAttachmentViewModel>>(stringBuilder) ?? new GridViewModel<DocumentAttachmentViewModel>(0, new List<DocumentAttachmentViewModel>());
     }
@@ -46,7 +45,7 @@ public class GaDocDataService
 
     public async Task<GridViewModel<DocumentManagementRecordViewModel>> GetDocuments( string where, string orderBy, int? skip, int? take)
     {
-        var stringBuilder = $"api/documents?where={where}&orderBy={orderBy}&skip={skip}&take={take}";
+        var stringBuilder = "api/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
 
         return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentManagementRecordViewModel>>(stringBuilder) ?? new GridViewModel<DocumentManagementRecordViewModel>(0, new List<DocumentManagementRecordViewModel>());
     }
@@ -55,25 +54,24 @@ public class GaDocDataService
     {
         // Route order is documentId, recordId, then entityRecordValueId, which differs from the
         // parameter order.
-        await _httpClient.DeleteAsync($"api/field/{documentId}/{recordId}/{entityRecordValueId}");
+        (await _httpClient.DeleteAsync($"api/field/{documentId}/{recordId}/{entityRecordValueId}")).EnsureSuccessStatusCode();
 
     }
 
     public async Task AttachDocumentToAbstractType(Guid targetAbstractType, Guid targetId, Guid documentId)
     {
-        // The HTTP response is not inspected, so a server-side failure is not reported to the
-        // caller.
-        await _httpClient.PostAsJsonAsync("api/document/attach", new AttachExistingDocumentRequestViewModel
+        // A server-side failure throws, so the caller does not report the document as linked.
+        (await _httpClient.PostAsJsonAsync("api/document/attach", new AttachExistingDocumentRequestViewModel
         {
             ExternalEntityTypeId = targetAbstractType,
             LinkId = targetId,
             DocumentId = documentId
-        });
+        })).EnsureSuccessStatusCode();
     }
 
     public async Task RemoveDocumentAttachmentFromAbstractType(Guid targetAbstractType, Guid targetId, Guid documentId)
     {
-        await _httpClient.DeleteAsync($"api/{documentId}/{targetAbstractType}/{targetId}");
+        (await _httpClient.DeleteAsync($"api/{documentId}/{targetAbstractType}/{targetId}")).EnsureSuccessStatusCode();
     }
 
     public async Task AttachDocumentToEntityRecordField(Guid entityRecordValue, Guid recordValue, Guid documentId)
@@ -87,11 +85,11 @@ public class GaDocDataService
     public async Task AttachDocumentToIxratraCentre(Guid documentId)
     {
         // No LinkId is sent, so the link targets the centre type alone.
-        await _httpClient.PostAsJsonAsync("api/document/attach", new AttachExistingDocumentRequestViewModel
+        (await _httpClient.PostAsJsonAsync("api/document/attach", new AttachExistingDocumentRequestViewModel
         {
             ExternalEntityTypeId = GaDocExternalEntityTypes.IxratraCentre,
             DocumentId = documentId
-        });
+        })).EnsureSuccessStatusCode();
     }
 
     public async Task AddExternalEntityLinkTypeRestriction(Guid documentId, Guid externalEntityLinkTypeId)
@@ -137,8 +135,8 @@ public class GaDocDataService
 
         var result = await _httpClient.PostAsync($"api/document", mpFormContent);
 
-        // The body is read whatever the status code, as in the other calls here.
-        var response = await result.Content.ReadFromJsonAsync<DocumentManagementRecordViewModel>();
+        // A refused upload gives null, which the callers take as a failed upload.
+        var response = result.IsSuccessStatusCode ? await result.Content.ReadFromJsonAsync<DocumentManagementRecordViewModel>() : null;
         return response;
     }
 }

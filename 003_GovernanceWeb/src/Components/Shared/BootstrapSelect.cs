@@ -41,6 +41,7 @@ namespace Governance.Web.Components.Shared
         private string _search;
 
         private System.Timers.Timer updateTimer;
+        private DotNetObjectReference<BootstrapSelect> _objectReference;
         
         protected override async Task OnInitializedAsync()
         {
@@ -63,7 +64,8 @@ namespace Governance.Web.Components.Shared
         {
             if (firstRender)
             {
-                await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, DotNetObjectReference.Create(this), "Please select", this.CurrentValue);
+                _objectReference = DotNetObjectReference.Create(this);
+                await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, _objectReference, "Please select", this.CurrentValue);
             }
             await base.OnAfterRenderAsync(firstRender);
             // Runs after every render so the script picker picks up re-rendered options.
@@ -99,6 +101,9 @@ namespace Governance.Web.Components.Shared
         protected override void Dispose(bool disposing)
         {
             JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.destroy", Id);
+            updateTimer?.Stop();
+            updateTimer?.Dispose();
+            _objectReference?.Dispose();
             base.Dispose(disposing);
         }
     }

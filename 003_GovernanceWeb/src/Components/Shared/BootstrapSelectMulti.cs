@@ -39,6 +39,7 @@ namespace Governance.Web.Components.Shared
         private string _id;
 
         private List<string> SelectedIds = new List<string>();
+        private DotNetObjectReference<BootstrapSelectMulti> _objectReference;
 
         /// <summary>
         /// Choices are stored as one value joined by this character, so an Id containing ';' would
@@ -55,7 +56,8 @@ namespace Governance.Web.Components.Shared
         {
             if (firstRender)
             {
-                await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, DotNetObjectReference.Create(this), "Please select", SelectedIds.ToArray());
+                _objectReference = DotNetObjectReference.Create(this);
+                await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.init", Id, _objectReference, "Please select", SelectedIds.ToArray());
             }
             await base.OnAfterRenderAsync(firstRender);
             await JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.refresh", Id);
@@ -65,8 +67,8 @@ namespace Governance.Web.Components.Shared
         {
             Console.WriteLine(CurrentValue);
             // Rebuilt from the bound value on every parameter set, e.g. "a;c" gives ["a","c"].
-            // Null gives an empty list, but "" gives one empty entry.
-            SelectedIds = CurrentValue?.Split(Sep).ToList() ?? new List<string>();
+            // Null and "" both give an empty list.
+            SelectedIds = CurrentValue?.Split(Sep, StringSplitOptions.RemoveEmptyEntries).ToList() ?? new List<string>();
         }
 
         [JSInvokable]
@@ -100,6 +102,7 @@ namespace Governance.Web.Components.Shared
         protected override void Dispose(bool disposing)
         {
             JSRuntime.InvokeVoidAsync("BootstrapSelectInterop.destroy", Id);
+            _objectReference?.Dispose();
             base.Dispose(disposing);
         }
     }

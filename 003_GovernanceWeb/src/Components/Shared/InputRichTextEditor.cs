@@ -33,6 +33,7 @@ namespace Governance.Web.Components.Shared
         }
 
         private string _id;
+        private DotNetObjectReference<InputRichTextEditor> _objectReference;
 
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
@@ -40,7 +41,8 @@ namespace Governance.Web.Components.Shared
             {
                 // Runs only on first render, once the textarea exists. The object reference lets
                 // the script call EditorDataChanged.
-                await JSRuntime.InvokeVoidAsync("CKEditorInterop.init", Id, DotNetObjectReference.Create(this));
+                _objectReference = DotNetObjectReference.Create(this);
+                await JSRuntime.InvokeVoidAsync("CKEditorInterop.init", Id, _objectReference);
             }
             await base.OnAfterRenderAsync(firstRender);
         }
@@ -57,6 +59,7 @@ namespace Governance.Web.Components.Shared
         protected override void Dispose(bool disposing)
         {
             JSRuntime.InvokeVoidAsync("CKEditorInterop.destroy", Id);
+            _objectReference?.Dispose();
             base.Dispose(disposing);
         }
     }

@@ -170,8 +170,15 @@ public partial class DocumentAttachmentsModal : ComponentBase
 
             if (newDocument != null)
             {
-                await GaDocDataService.AddExternalEntityLinkTypeRestriction(newDocument.DocumentId, GaDocExternalEntityTypes.MonarchEntityRecord);
-                await GaDocDataService.AttachDocumentToEntityRecordField(_entityRecordValueId, _recordId, newDocument.DocumentId);
+                if (AbstractTypeId == GaDocExternalEntityTypes.MonarchEntityRecord)
+                {
+                    await GaDocDataService.AddExternalEntityLinkTypeRestriction(newDocument.DocumentId, GaDocExternalEntityTypes.MonarchEntityRecord);
+                    await GaDocDataService.AttachDocumentToEntityRecordField(_entityRecordValueId, _recordId, newDocument.DocumentId);
+                }
+                else
+                {
+                    await GaDocDataService.AttachDocumentToAbstractType(AbstractTypeId, _targetId, newDocument.DocumentId);
+                }
             }
         }
         finally
