@@ -421,11 +421,15 @@ namespace Governance.Web.Components
         
         private async Task OnLocksSaved(Tuple<List<RecordFieldGroupPermissionSetting>, string> modalReturn)
         {
-            // Local permissions are updated before the POST completes, and the response is not
-            // checked, so the UI shows the new locks even if saving fails.
+            // Local permissions are updated only once the server has saved them; a failed save
+            // is shown as an error and the locks stay as they were.
+            var response = await Http.PostAsJsonAsync($"/api/record-field-group-permissions/{Record.RecordId}/{modalReturn.Item2}", modalReturn.Item1);
+            if (!response.IsSuccessStatusCode)
+            {
+                MessageHelper.ErrorMessage(Dispatcher, "Error occurred during this operation");
+                return;
+            }
             Record.RecordFieldGroupPermissions = modalReturn.Item1;
-
-            await Http.PostAsJsonAsync($"/api/record-field-group-permissions/{Record.RecordId}/{modalReturn.Item2}", modalReturn.Item1);
         }
 
         private void ReloadAllFields()

@@ -266,9 +266,9 @@ namespace Governance.Web.Client.Pages.Workflows
 
                     builder.OpenElement(9, "div");
                     builder.AddAttribute(10, "class", "col");
-                    // Delete is offered only for entities that were linked by this same task.
-                    // Links made by other tasks in the workflow are listed without it.
-                    if (entity.WorkflowTaskLinkedTo == _thisTask.WorkflowTaskId)
+                    // Delete is offered only on an editable task, for entities that were linked
+                    // by this same task. Links made by other tasks in the workflow are listed without it.
+                    if (!_readonly && entity.WorkflowTaskLinkedTo == _thisTask.WorkflowTaskId)
                     {
                         builder.OpenElement(11, "a");
                         builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => UnlinkToWorkflow(entity.EntityId, entity.EntityTypeId)));

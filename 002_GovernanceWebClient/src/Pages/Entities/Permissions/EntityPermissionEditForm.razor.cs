@@ -331,6 +331,12 @@ namespace Governance.Web.Client.Pages.Entities.Permissions
             // First throws if no row has this PermissionId. It relies on the edit modal returning
             // the copy made in OpenEditPermissionModal with its id unchanged.
             var orig = PermissionsSettings.Permissions.First(x => x.PermissionId == permission.PermissionId);
+            // Only one permission per entity is allowed, as on add.
+            if (PermissionsSettings.Permissions.Any(x => x.EntityId == permission.EntityId && x != orig))
+            {
+                MessageHelper.ErrorMessage(this.Dispatch, "Permission for entity already exists, please edit rather than add.");
+                return;
+            }
             orig.EntityId = permission.EntityId;
             orig.PermissionTypeId = permission.PermissionTypeId;
             // Conditions are always cleared on edit, matching AddNewPermission.
