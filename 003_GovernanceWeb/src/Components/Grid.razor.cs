@@ -81,19 +81,8 @@ namespace Governance.Web.Components
             {
                 Console.WriteLine("Timer");
                 // Elapsed fires on a thread-pool thread, so the reload is marshalled back through
-                // InvokeAsync onto the renderer's context before touching component state. A failed
-                // reload is handed to the renderer, as one from an event handler is.
-                InvokeAsync(async () =>
-                {
-                    try
-                    {
-                        await ReloadData(Filters);
-                    }
-                    catch (Exception ex)
-                    {
-                        await DispatchExceptionAsync(ex);
-                    }
-                });
+                // InvokeAsync onto the renderer's context before touching component state.
+                InvokeAsync(ReloadDataReportingFailure);
             };
 
             updateTimer.AutoReset = false;
@@ -129,15 +118,22 @@ namespace Governance.Web.Components
             }
             else
             {
-                // A failed reload is handed to the renderer, as one from an event handler is.
-                try
-                {
-                    await ReloadData(Filters);
-                }
-                catch (Exception ex)
-                {
-                    await DispatchExceptionAsync(ex);
-                }
+                await ReloadDataReportingFailure();
+            }
+        }
+
+        /// <summary>
+        /// A failed reload is handed to the renderer, as one from an event handler is.
+        /// </summary>
+        private async Task ReloadDataReportingFailure()
+        {
+            try
+            {
+                await ReloadData(Filters);
+            }
+            catch (Exception ex)
+            {
+                await DispatchExceptionAsync(ex);
             }
         }
 
