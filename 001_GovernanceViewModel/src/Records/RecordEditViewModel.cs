@@ -57,8 +57,8 @@ public class RecordEditViewModel
     /// </summary>
     public void SetAValue(Guid fieldId, string value)
     {
-        RecordFieldTextEditViewModel? textfield = TextFields.FirstOrDefault(x => x.FieldId == fieldId);
-        if (textfield != null) textfield.Value = value;
+        RecordFieldTextEditViewModel? textField = TextFields.FirstOrDefault(x => x.FieldId == fieldId);
+        if (textField != null) textField.Value = value;
 
         RecordFieldNumericEditViewModel? numericField = NumericFields.FirstOrDefault(x => x.FieldId == fieldId);
         // Read in the invariant culture, as the numeric field writes it, whatever the server's settings.
@@ -67,8 +67,8 @@ public class RecordEditViewModel
         RecordFieldRichTextEditViewModel? richTextField = RichTextFields.FirstOrDefault(x => x.FieldId == fieldId);
         if (richTextField is not null) richTextField.Value = value;
 
-        RecordFieldDateTimeEditViewModel? dateTimeTextField = DateTimeFields.FirstOrDefault(x => x.FieldId == fieldId);
-        if (dateTimeTextField is not null) dateTimeTextField.Value = DateTimeOffset.Parse(value);
+        RecordFieldDateTimeEditViewModel? dateTimeField = DateTimeFields.FirstOrDefault(x => x.FieldId == fieldId);
+        if (dateTimeField is not null) dateTimeField.Value = DateTimeOffset.Parse(value);
         
         RecordFieldLabelEditViewModel? labelField = LabelFields.FirstOrDefault(x => x.FieldId == fieldId);
         if (labelField != null) labelField.Value = value;
