@@ -52,7 +52,7 @@ public class RecordFieldCheckboxListEditViewModel : RecordFieldEditViewModel<str
     /// </summary>
     public override bool IsOrHasValue(string checkValue)
     {
-        var newValues = CheckedValues.Split(";");
-        return checkValue.Split(";").All(s => newValues.Contains(s));
+        var checkedValues = CheckedValues.Split(Sep);
+        return checkValue.Split(Sep).All(s => checkedValues.Contains(s));
     }
 }

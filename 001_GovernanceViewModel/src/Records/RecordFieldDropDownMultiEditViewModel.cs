@@ -39,7 +39,7 @@ public class RecordFieldDropDownMultiEditViewModel : RecordFieldEditViewModel<st
     public override bool IsOrHasValue(string checkValue)
     {
         // True when every value in checkValue is selected; a value may be in any position.
-        var newValues = SelectedValuesString.Split(";");
-        return checkValue.Split(";").All(s => newValues.Contains(s));
+        var selectedValues = SelectedValuesString.Split(Sep);
+        return checkValue.Split(Sep).All(s => selectedValues.Contains(s));
     }
 }
