@@ -274,7 +274,7 @@ public class UsersTests : ClientContext
     {
         AddUser("plain", "User");
         SignInAsAdmin();
-        var page = Render<Governance.Web.Client.Governance_Web_Client.Pages.GAAdmin.GaSupportTools>();
+        var page = Render<Governance.Web.Client.Pages.GAAdmin.GaSupportTools>();
         Click(page, () => page.Find(".ga-actions-panel"), "Set MFA Enabled for all users");
         page.WaitForAssertion(() => Assert.All(Store.Users, u => Assert.Equal("Email", u.MfaType)));
 
