@@ -100,7 +100,7 @@ public class CreateNewTaskOutcomeModal : ComponentBase
         builder.OpenComponent<GaEntityField>(0);
         builder.AddAttribute(1, "ControlSize", ControlSize.Full);
         builder.AddAttribute(2, "Label", "Step Title");
-        builder.AddAttribute(3, "Field", (object)_taskTitle);
+        builder.AddAttribute(3, "Field", _taskTitle);
         builder.CloseComponent();
 
         builder.OpenComponent<GaTextInput>(4);
@@ -357,7 +357,7 @@ public class CreateNewTaskOutcomeModal : ComponentBase
         builder.OpenRegion(sequence);
         builder.OpenComponent<GaCheckboxInput>(0);
         builder.AddAttribute(1, "Label", label);
-        builder.AddAttribute(2, "field", (object)value);
+        builder.AddAttribute(2, "field", value);
         builder.AddAttribute(3, "fieldChanged", EventCallback.Factory.Create(this, valueChanged));
         builder.CloseComponent();
         builder.CloseRegion();

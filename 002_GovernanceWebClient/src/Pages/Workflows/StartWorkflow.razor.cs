@@ -61,14 +61,14 @@ namespace Governance.Web.Client.Pages.Workflows
                     {
                         details.OpenComponent<GaEntityField>(16);
                         details.AddAttribute(17, "Label", "Initial task");
-                        details.AddAttribute(18, "ControlSize", (object)ControlSize.Full);
-                        details.AddAttribute(19, "Field", (object)_firstTask?.TaskTitle);
+                        details.AddAttribute(18, "ControlSize", ControlSize.Full);
+                        details.AddAttribute(19, "Field", _firstTask?.TaskTitle);
                         details.CloseComponent();
 
                         details.OpenComponent<UserAssignmentSelector>(21);
                         // A template that was not found gives no first task, and so no id.
-                        details.AddAttribute(22, "ResultingTaskTemplateId", (object)_firstTask?.WorkflowTaskTemplateId);
-                        details.AddAttribute(23, "AssignedUser", (object)_assignedUser);
+                        details.AddAttribute(22, "ResultingTaskTemplateId", _firstTask?.WorkflowTaskTemplateId);
+                        details.AddAttribute(23, "AssignedUser", _assignedUser);
                         details.CloseComponent();
 
                         // The record dropdown appears only when the first task names an entity
@@ -77,15 +77,15 @@ namespace Governance.Web.Client.Pages.Workflows
                         {
                             details.OpenComponent<GaDropdownInput<EntityRecordViewModel, Guid>>(26);
                             details.AddAttribute(27, "Label", "Please select a '" + _firstTask.SelectedMustAssociateWithEntityName + "'");
-                            details.AddAttribute(28, "AllowFiltering", (object)true);
-                            details.AddAttribute(29, "Values", (object)_possibleAssignableItems);
+                            details.AddAttribute(28, "AllowFiltering", true);
+                            details.AddAttribute(29, "Values", _possibleAssignableItems);
                             details.AddAttribute(30, "LoadData", EventCallback.Factory.Create<GaLoadDataArgs>(this, GetEntityRecordChoicesForEntityType));
                             // Count comes from the list already loaded, so the dropdown shows
                             // every candidate in one page.
-                            details.AddAttribute(31, "Count", (object)_possibleAssignableItems.Count);
+                            details.AddAttribute(31, "Count", _possibleAssignableItems.Count);
                             details.AddAttribute(32, "TextProperty", "EntityRecordName");
                             details.AddAttribute(33, "ValueProperty", "EntityRecordId");
-                            details.AddAttribute(34, "Field", (object)_selectedAssignedItem);
+                            details.AddAttribute(34, "Field", _selectedAssignedItem);
                             details.AddAttribute(35, "FieldChanged", EventCallback.Factory.Create<Guid>(this, value => _selectedAssignedItem = value));
                             details.CloseComponent();
                         }

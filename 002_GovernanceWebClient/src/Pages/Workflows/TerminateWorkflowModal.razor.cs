@@ -39,10 +39,10 @@ namespace Governance.Web.Client.Pages.Workflows
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<GaTextArea>(6);
-                content.AddAttribute(7, "ControlSize", (object)ControlSize.Full);
+                content.AddAttribute(7, "ControlSize", ControlSize.Full);
                 content.AddAttribute(8, "Label", "Reason for Termination");
-                content.AddAttribute(9, "Mandatory", (object)true);
-                content.AddAttribute(10, "Field", (object)_terminationReason);
+                content.AddAttribute(9, "Mandatory", true);
+                content.AddAttribute(10, "Field", _terminationReason);
                 content.AddAttribute(11, "FieldChanged", EventCallback.Factory.Create<string>(this, value => _terminationReason = value));
                 content.CloseComponent();
             }));

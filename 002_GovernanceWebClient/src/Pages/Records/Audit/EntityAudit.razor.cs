@@ -100,7 +100,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {               
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                    {
@@ -119,7 +119,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                 {
@@ -136,7 +136,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                 {
@@ -153,7 +153,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                 {
@@ -170,7 +170,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                 {
@@ -187,7 +187,7 @@ public class EntityAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var itemValue = ((AuditGridRowItemViewModel)(object)ob.Item2).Values[idx];
+                var itemValue = ((AuditGridRowItemViewModel)ob.Item2).Values[idx];
                 // render the cell
                 return builder =>
                 {
