@@ -72,8 +72,8 @@ public class EntityPermissionsAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var e = (AuditGridRowItemViewModel)ob.Item2;
-                var itemValue = (AuditGridItemValueViewModel)e.Values[idx];
+                var row = (AuditGridRowItemViewModel)ob.Item2;
+                var itemValue = row.Values[idx];
 
                 return cellBuilder =>
                 {

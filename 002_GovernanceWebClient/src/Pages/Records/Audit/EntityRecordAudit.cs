@@ -96,8 +96,8 @@ public class EntityRecordAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var e = (AuditGridRowItemViewModel)ob.Item2;
-                var itemValue = (AuditGridItemValueViewModel)e.Values[idx];
+                var row = (AuditGridRowItemViewModel)ob.Item2;
+                var itemValue = row.Values[idx];
 
                 return cellBuilder =>
                 {
@@ -119,8 +119,8 @@ public class EntityRecordAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var e = (AuditGridRowItemViewModel)ob.Item2;
-                var itemValue = (AuditGridItemValueViewModel)e.Values[idx];
+                var row = (AuditGridRowItemViewModel)ob.Item2;
+                var itemValue = row.Values[idx];
 
                 return cellBuilder =>
                 {

@@ -89,8 +89,8 @@ public class LinkedEntitiesAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var e = (AuditGridRowItemViewModel)ob.Item2;
-                var itemValue = (AuditGridItemValueViewModel)e.Values[idx];
+                var row = (AuditGridRowItemViewModel)ob.Item2;
+                var itemValue = row.Values[idx];
 
                 return cellBuilder =>
                 {
@@ -112,8 +112,8 @@ public class LinkedEntitiesAudit : ComponentBase
             ColumnName = x.ColumnName,
             Formatter = ob =>
             {
-                var e = (AuditGridRowItemViewModel)ob.Item2;
-                var itemValue = (AuditGridItemValueViewModel)e.Values[idx];
+                var row = (AuditGridRowItemViewModel)ob.Item2;
+                var itemValue = row.Values[idx];
 
                 return cellBuilder =>
                 {
