@@ -2,6 +2,7 @@ using System.Linq.Expressions;
 using System.Security.Claims;
 using Fluxor;
 using Governance.Utilities;
+using Governance.Utilities.Enums;
 using Governance.ViewModel.Note;
 using Governance.ViewModel.Workflows;
 using Governance.Web.Client.Pages.Notes;
@@ -144,17 +145,17 @@ namespace Governance.Web.Client.Pages.Workflows
             {
                 builder.OpenComponent<GaEntityField>(10);
                 builder.AddAttribute(11, "Label", "Completed By");
-                builder.AddAttribute(12, "Field", (object)_thisTask.CompletedByUserName);
+                builder.AddAttribute(12, "Field", _thisTask.CompletedByUserName);
                 builder.CloseComponent();
 
                 builder.OpenComponent<GaEntityField>(13);
                 builder.AddAttribute(14, "Label", "Completed On");
-                builder.AddAttribute(15, "Field", (object)_thisTask.TaskComplete);
+                builder.AddAttribute(15, "Field", _thisTask.TaskComplete);
                 builder.CloseComponent();
 
                 builder.OpenComponent<GaEntityField>(16);
                 builder.AddAttribute(17, "Label", "Selected Outcome");
-                builder.AddAttribute(18, "Field", (object)_thisTasksCompletedOutcomeName);
+                builder.AddAttribute(18, "Field", _thisTasksCompletedOutcomeName);
                 builder.CloseComponent();
             }
             else
@@ -163,7 +164,7 @@ namespace Governance.Web.Client.Pages.Workflows
                 {
                     builder.OpenComponent<GaEntityField>(20);
                     builder.AddAttribute(21, "Label", "Task Due");
-                    builder.AddAttribute(22, "Field", (object)_thisTask.TaskDueDate);
+                    builder.AddAttribute(22, "Field", _thisTask.TaskDueDate);
                     builder.AddAttribute(23, "ControlSize", ControlSize.Full);
                     builder.AddAttribute(24, "BackgroundColor", "#FFFFFF");
                     builder.CloseComponent();
@@ -174,7 +175,7 @@ namespace Governance.Web.Client.Pages.Workflows
                 {
                     builder.OpenComponent<GaEntityField>(25);
                     builder.AddAttribute(26, "Label", "Currently Assigned To");
-                    builder.AddAttribute(27, "Field", (object)_thisTask.AssignedToUserName);
+                    builder.AddAttribute(27, "Field", _thisTask.AssignedToUserName);
                     builder.CloseComponent();
                 }
             }
@@ -328,8 +329,8 @@ namespace Governance.Web.Client.Pages.Workflows
                     builder.AddAttribute(24, "ChildContent", (RenderFragment)(detailsBuilder =>
                     {
                         detailsBuilder.OpenComponent<UserAssignmentSelector>(25);
-                        detailsBuilder.AddAttribute(26, "ResultingTaskTemplateId", (Guid?)resultingTask.Value);
-                        detailsBuilder.AddAttribute(27, "WorkflowTaskId", (Guid?)_thisTask.WorkflowTaskId);
+                        detailsBuilder.AddAttribute(26, "ResultingTaskTemplateId", resultingTask.Value);
+                        detailsBuilder.AddAttribute(27, "WorkflowTaskId", _thisTask.WorkflowTaskId);
                         // UserAssignmentSelector writes the chosen user into this shared
                         // _assignedUser instance, and ConfirmOutcome reads it from there.
                         detailsBuilder.AddAttribute(28, "AssignedUser", _assignedUser);
@@ -486,10 +487,10 @@ namespace Governance.Web.Client.Pages.Workflows
             _thisTaskTemplate = await WorkflowDataService.GetWorkflowTaskTemplate(task.WorkflowTaskTemplateId);
             if(task.CompletedTaskOutcomeId.HasValue)
             {
-                var tmp = await WorkflowDataService.GetWorkflowTaskOutcome(task.CompletedTaskOutcomeId.Value);
+                var completedOutcome = await WorkflowDataService.GetWorkflowTaskOutcome(task.CompletedTaskOutcomeId.Value);
                 // If the outcome can no longer be found, the name stays null and the Selected
                 // Outcome field shows as empty.
-                _thisTasksCompletedOutcomeName = tmp?.WorkflowTaskOutcomeTitle;
+                _thisTasksCompletedOutcomeName = completedOutcome?.WorkflowTaskOutcomeTitle;
             }
 
             // If no template is found, the modal is never opened and the spinner is still hidden.
@@ -566,10 +567,10 @@ namespace Governance.Web.Client.Pages.Workflows
             {
                 if (_thisTaskTemplate.SelectedMustAssociatedWithEntityId.HasValue)
                 {
-                    var tmp = await LinkedEntityDataService.GetLinkOptionsForEntityType(
+                    var linkOptions = await LinkedEntityDataService.GetLinkOptionsForEntityType(
                         _thisTaskTemplate.SelectedMustAssociatedWithEntityId.Value, args.Filter);
 
-                    _possibleLinkChoiceData = tmp.ToList();
+                    _possibleLinkChoiceData = linkOptions.ToList();
 
 
                 }
@@ -675,7 +676,7 @@ namespace Governance.Web.Client.Pages.Workflows
             // A task is read-only unless its Status is 0 and it is assigned to the signed-in user.
             // This flag decides whether linking controls, the outcome buttons or the Take
             // Ownership button appear.
-            _readonly = ((taskForRefresh.Status != 0) || (taskForRefresh.AssignedToUserName != CurrentUserName));
+            _readonly = ((taskForRefresh.Status != (int)WorkflowTaskStatus.Active) || (taskForRefresh.AssignedToUserName != CurrentUserName));
             // Every refresh returns the modal to the details view with no outcome selected.
             _showTaskDetails = true;
             _selectedTaskOutcome = Guid.Empty;
@@ -688,14 +689,14 @@ namespace Governance.Web.Client.Pages.Workflows
 
             if (_thisTaskTemplate != null)
             {
-                var resultingTasksIds = await WorkflowDataService.GetWorkflowTaskTemplates(
+                var resultingTaskTemplates = await WorkflowDataService.GetWorkflowTaskTemplates(
                     _thisTaskTemplate.TaskOutcomes
                         .Where(to => to.ResultingTaskId.HasValue)
                         .Select(to => to.ResultingTaskId.Value));
 
                 // Null templates are skipped. ToDictionary throws if two outcomes lead to the same
                 // resulting template id, because the ids would collide as keys.
-                _resultingTasks = resultingTasksIds
+                _resultingTasks = resultingTaskTemplates
                     .Where(x => x != null)
                     .ToDictionary(x => x.WorkflowTaskTemplateId, x => x);
                 
