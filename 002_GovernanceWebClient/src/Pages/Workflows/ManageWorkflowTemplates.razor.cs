@@ -27,7 +27,7 @@ namespace Governance.Web.Client.Pages.Workflows
         private int _pageSize = 10;
 
         private IList<Governance.ViewModel.Workflows.GridWorkflowTemplateViewModel>
-            _selectedCategories;
+            _selectedTemplates;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -82,10 +82,10 @@ namespace Governance.Web.Client.Pages.Workflows
             builder.AddAttribute(18, "AllowFilterToggle", true);
             // The selection round-trips: the grid reports changes through SelectedRowsChanged and
             // gets them back here on the next render.
-            builder.AddAttribute(19, "SelectedRows", _selectedCategories);
+            builder.AddAttribute(19, "SelectedRows", _selectedTemplates);
             builder.AddAttribute(20, "SelectedRowsChanged",
                 EventCallback.Factory.Create<IList<GridWorkflowTemplateViewModel>>(this,
-                    new Action<IList<GridWorkflowTemplateViewModel>>(rows => _selectedCategories = rows)));
+                    new Action<IList<GridWorkflowTemplateViewModel>>(rows => _selectedTemplates = rows)));
             builder.AddAttribute(21, "ChildContent", (RenderFragment)BuildGridColumns);
             // The captured reference is only set after the first render, which is why RefreshPage
             // checks it for null.

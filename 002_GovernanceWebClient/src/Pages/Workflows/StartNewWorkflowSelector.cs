@@ -25,7 +25,7 @@ namespace Governance.Web.Client.Pages.Workflows
         private GaDataGrid<GridWorkflowTemplateViewModel> _gaGrid;
 
         private int _pageSize = 10;
-        private IList<GridWorkflowTemplateViewModel> _selectedCategories;
+        private IList<GridWorkflowTemplateViewModel> _selectedTemplates;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -73,13 +73,13 @@ namespace Governance.Web.Client.Pages.Workflows
                 // skip and take.
                 main.AddAttribute(29, "LoadData", new GaDataGrid<GridWorkflowTemplateViewModel>.GetData(LoadGridData));
                 main.AddAttribute(30, "RowSelect", EventCallback.Factory.Create<GridWorkflowTemplateViewModel>(this, RowSelected));
-                main.AddAttribute(31, "PageSize", (object)_pageSize);
-                main.AddAttribute(32, "AllowFiltering", (object)false);
-                main.AddAttribute(33, "AllowFilterToggle", (object)true);
+                main.AddAttribute(31, "PageSize", _pageSize);
+                main.AddAttribute(32, "AllowFiltering", false);
+                main.AddAttribute(33, "AllowFilterToggle", true);
                 // Selection is tracked here, but choosing a row already navigates away through
                 // RowSelected.
-                main.AddAttribute(34, "SelectedRows", (object)_selectedCategories);
-                main.AddAttribute(35, "SelectedRowsChanged", EventCallback.Factory.Create<IList<GridWorkflowTemplateViewModel>>(this, value => _selectedCategories = value));
+                main.AddAttribute(34, "SelectedRows", _selectedTemplates);
+                main.AddAttribute(35, "SelectedRowsChanged", EventCallback.Factory.Create<IList<GridWorkflowTemplateViewModel>>(this, value => _selectedTemplates = value));
                 main.AddAttribute(36, "ChildContent", (RenderFragment)(columns =>
                 {
                     columns.OpenComponent<GaDataGridColumn<GridWorkflowTemplateViewModel>>(38);

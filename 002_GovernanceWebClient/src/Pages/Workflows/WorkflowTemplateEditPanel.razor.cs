@@ -24,7 +24,7 @@ public class WorkflowTemplateEditPanel : ComponentBase
 {
     private List<EntitySummaryViewModel> _possibleEntities = new List<EntitySummaryViewModel>();
     private List<EntitySummaryViewModel> _possibleEntitiesForStartFrom = new List<EntitySummaryViewModel>();
-    private List<Guid> _entitiesAlreadyAlreadyWithStartFromAsIds = new List<Guid>();
+    private List<Guid> _entitiesAlreadyWithStartFromAsIds = new List<Guid>();
     private List<UserRoleSelectionViewModel> _allRoles = new List<UserRoleSelectionViewModel>();
     private EditForm? _editForm = null!;
     
@@ -337,7 +337,7 @@ public class WorkflowTemplateEditPanel : ComponentBase
     protected override async Task OnParametersSetAsync()
     {
         _possibleEntities =  (await EntityDataService.GetEntitySummaries()).ToList();
-        _entitiesAlreadyAlreadyWithStartFromAsIds = (await WorkflowDataService.GetEntitiesStartingFromFlows()).ToList();
+        _entitiesAlreadyWithStartFromAsIds = (await WorkflowDataService.GetEntitiesStartingFromFlows()).ToList();
         // The currently selected start entity stays in the list even though the service reports it
         // as used, so an existing template can still show and keep its own trigger. For example,
         // with entities A, B and C where A and B already start flows and this template starts from
@@ -345,7 +345,7 @@ public class WorkflowTemplateEditPanel : ComponentBase
         _possibleEntitiesForStartFrom =
             _possibleEntities.Where(e =>
                     WorkflowTemplateViewModel?.SelectedStartFromEntity == e.EntityId ||
-                    !_entitiesAlreadyAlreadyWithStartFromAsIds.Contains(e.EntityId))
+                    !_entitiesAlreadyWithStartFromAsIds.Contains(e.EntityId))
                 .ToList();
         // Selection state is copied from RolesThatCanStartWorkflow when parameters are set; after
         // that, UpdateUserRoleSelectionValue keeps the checkbox and the list in step.
