@@ -18,28 +18,26 @@ public class Welcome : ComponentBase
     [Inject]
     private HttpClient HttpClient { get; set; }
 
-    private WelcomePageInformationViewModel? _weclomePageInformation = null;
+    private WelcomePageInformationViewModel? _welcomePageInformation = null;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         // Nothing renders until the fetch completes, and nothing renders at all if the server
         // returns null.
-        if (_weclomePageInformation != null)
+        if (_welcomePageInformation != null)
         {
             builder.OpenElement(1, "h3");
             // MarkupString inserts the server text as raw HTML rather than escaped text.
-            builder.AddContent(2, new MarkupString(_weclomePageInformation.TitleText));
+            builder.AddContent(2, new MarkupString(_welcomePageInformation.TitleText));
             builder.CloseElement();
             builder.AddMarkupContent(3, "\r\n");
-            builder.AddContent(4, new MarkupString(_weclomePageInformation.ContentText));
+            builder.AddContent(4, new MarkupString(_welcomePageInformation.ContentText));
         }
     }
 
     protected override async Task OnInitializedAsync()
     {
-        var welcomeViewPageResult = await HttpClient
+        _welcomePageInformation = await HttpClient
             .GetFromJsonAsync<WelcomePageInformationViewModel>("api/public/users/welcomePageInformation");
-
-        _weclomePageInformation = welcomeViewPageResult;
     }
 }

@@ -46,10 +46,10 @@ namespace Governance.Web.Client.Shared
         // On failure the existing principal is left in state unchanged.
         if (rc.OK) {
           var user = rc.Result;
-          var pr = await Principal.Login(user);
+          var principal = await Principal.Login(user);
           // Storing the rebuilt principal lets components that read PrincipalState see the fresh
           // user details.
-          Dispatcher.Dispatch(new SetPrincipalAction(pr));
+          Dispatcher.Dispatch(new SetPrincipalAction(principal));
         }
 
       }

@@ -162,8 +162,8 @@ namespace Governance.Web.Client.Pages.Records
         protected override async Task OnInitializedAsync()
         {
             var newRecord = await Http.GetFromJsonAsync<RecordEditViewModel>($"/api/newrecord?entityId={EntityId}");
-            var prepopdata = EphemeralFormPopulationService.GetEntryFromEphemeralStore(EphemeralFormDataId);
-            foreach (var (key, value) in prepopdata)
+            var prePopData = EphemeralFormPopulationService.GetEntryFromEphemeralStore(EphemeralFormDataId);
+            foreach (var (key, value) in prePopData)
             {
                 // Every key in the ephemeral entry is applied, in the order the store returns
                 // them.
@@ -203,12 +203,12 @@ namespace Governance.Web.Client.Pages.Records
                     var prePopLinksSuccess = true;
                     // Links are added only after the record exists, since each request needs the
                     // new record's id. A failed link does not stop the remaining ones.
-                    foreach (var PrePropLink in PrePopLinks)
+                    foreach (var prePopLink in PrePopLinks)
                     {
                         var addLinkResult = await ServiceCallHelper.ServiceAction(Dispatcher,
                             async () => await Http.PostAsJsonAsync(
                                 $"/api/linked-entities/add?recordId={result.Result.Id}",
-                                new AddLinkedEntityViewModel { Id = PrePropLink, EntityTypeId = Guid.Empty }));
+                                new AddLinkedEntityViewModel { Id = prePopLink, EntityTypeId = Guid.Empty }));
                         if (!addLinkResult.OK)
                         {
                             prePopLinksSuccess = false;

@@ -161,13 +161,12 @@ namespace Governance.Web.Client.Pages.User
             // the form has rendered; until then there is nothing to create.
             if (Form?.Validate() == true)
             {
-                var res = await ServiceCallHelper.ServiceAction(Dispatcher, async () =>
+                var result = await ServiceCallHelper.ServiceAction(Dispatcher, async () =>
                 {
-                    var result = await Http.PostAsJsonAsync("api/users/new", User);
-                    return result;
+                    return await Http.PostAsJsonAsync("api/users/new", User);
                 });
                 
-                if (res.OK)
+                if (result.OK)
                 {
                     // On success the page leaves for the user list; on failure it stays with the
                     // entered data.
@@ -177,7 +176,7 @@ namespace Governance.Web.Client.Pages.User
                 {
                     // Server messages are joined with HTML line breaks into one string; an empty
                     // list gives an empty string.
-                    Error = string.Join("<br>",res.ErrorMessages);
+                    Error = string.Join("<br>",result.ErrorMessages);
                 }
 
             }
