@@ -400,7 +400,7 @@ public class EntityEditForm : ComponentBase
 
     private async void OpenEditFieldGroupModal(EntityFieldGroupEditViewModel fieldGroup)
     {
-        var editField = JsonSerializer.Deserialize<EntityFieldGroupEditViewModel>(JsonSerializer.Serialize(fieldGroup));
+        var editFieldGroup = JsonSerializer.Deserialize<EntityFieldGroupEditViewModel>(JsonSerializer.Serialize(fieldGroup));
 
         // Loads the permission settings for the group from the API. They are then overridden with
         // the permissions currently held on the form, so unsaved edits show up in the modal. This
@@ -409,7 +409,7 @@ public class EntityEditForm : ComponentBase
         var defaultPermissions = await Http.GetFromJsonAsync<FieldGroupPermissionsSettingsEditViewModel>($"/api/field-group-permissions/{fieldGroup.FieldGroupId.Value}");
         defaultPermissions.Permissions = Entity.FieldGroups.First(x => x.FieldGroupId == fieldGroup.FieldGroupId).Permissions;
         EditFieldGroupModal.Open(
-            editField, defaultPermissions);
+            editFieldGroup, defaultPermissions);
     }
 
     private async void OpenNewFieldGroupModal()
@@ -422,13 +422,13 @@ public class EntityEditForm : ComponentBase
 
     public void AddNewFieldGroup(EntityFieldGroupEditViewModel fieldGroup)
     {
-        var newField = JsonSerializer.Deserialize<EntityFieldGroupEditViewModel>(JsonSerializer.Serialize(fieldGroup));
+        var newFieldGroup = JsonSerializer.Deserialize<EntityFieldGroupEditViewModel>(JsonSerializer.Serialize(fieldGroup));
         // The copy gets a fresh id, and an empty field list is registered under its lower-case
         // key. The new group can then be targeted by field moves straight away.
-        newField.FieldGroupId = Guid.NewGuid();
-        Entity.FieldGroups.Add(newField);
+        newFieldGroup.FieldGroupId = Guid.NewGuid();
+        Entity.FieldGroups.Add(newFieldGroup);
 
-        FieldsByGroup[newField.FieldGroupId.ToString().ToLower()] = new List<EntityFieldEditViewModel>();
+        FieldsByGroup[newFieldGroup.FieldGroupId.ToString().ToLower()] = new List<EntityFieldEditViewModel>();
     }
 
     public void UpdateFieldGroup(EntityFieldGroupEditViewModel fieldGroup)

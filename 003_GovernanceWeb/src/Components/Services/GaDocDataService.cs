@@ -28,9 +28,9 @@ public class GaDocDataService
     public async Task<GridViewModel<DocumentAttachmentViewModel>> GetDocumentsAttachedToAbstractType(Guid targetId, Guid attachmentTypeId, string where, string orderBy, int? skip, int? take)
     {
         // A null skip or take becomes an empty value.
-        var stringBuilder = $"api/{attachmentTypeId}/{targetId}/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
+        var uriString = $"api/{attachmentTypeId}/{targetId}/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
 
-        return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentAttachmentViewModel>>(stringBuilder) ?? new GridViewModel<DocumentAttachmentViewModel>(0, new List<DocumentAttachmentViewModel>());
+        return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentAttachmentViewModel>>(uriString) ?? new GridViewModel<DocumentAttachmentViewModel>(0, new List<DocumentAttachmentViewModel>());
     }
 
     public async Task<GridViewModel<DocumentViewModel>> GetSpecificDocuments(IEnumerable<Guid> documentIds, string where, string orderBy, int? skip, int? take)
@@ -45,9 +45,9 @@ public class GaDocDataService
 
     public async Task<GridViewModel<DocumentManagementRecordViewModel>> GetDocuments( string where, string orderBy, int? skip, int? take)
     {
-        var stringBuilder = "api/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
+        var uriString = "api/documents".WithWOSTQueryParameters(where, orderBy, skip, take);
 
-        return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentManagementRecordViewModel>>(stringBuilder) ?? new GridViewModel<DocumentManagementRecordViewModel>(0, new List<DocumentManagementRecordViewModel>());
+        return await _httpClient.GetFromJsonAsync<GridViewModel<DocumentManagementRecordViewModel>>(uriString) ?? new GridViewModel<DocumentManagementRecordViewModel>(0, new List<DocumentManagementRecordViewModel>());
     }
 
     public async Task RemoveDocumentAttachment(Guid entityRecordValueId, Guid recordId, Guid documentId)

@@ -40,14 +40,13 @@ namespace Governance.Web.Components.Utils
             }
             else if (itemValue.DataTypeId == DataTypes.ProcessingStatus)
             {
-                // Reuses the compliance variable name but holds a processing status id.
-                if (System.Guid.TryParse(itemValue.Value, out var complianceStatusId))
+                if (System.Guid.TryParse(itemValue.Value, out var processingStatusId))
                 {
-                    if (complianceStatusId == ProcessingStatuses.Open)
+                    if (processingStatusId == ProcessingStatuses.Open)
                     {
                         return "processing-status-open";
                     }
-                    if (complianceStatusId == ProcessingStatuses.Closed)
+                    if (processingStatusId == ProcessingStatuses.Closed)
                     {
                         return "processing-status-closed";
                     }

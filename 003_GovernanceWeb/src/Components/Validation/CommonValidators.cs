@@ -33,8 +33,8 @@ public static class CommonValidators
     public static bool CheckCommaSeparatedEmails(string arg)
     {
         var emailValidator = new EmailValidator();
-        var isValid = emailValidator.Validate(arg);
-        return isValid.IsValid;
+        var validationResult = emailValidator.Validate(arg);
+        return validationResult.IsValid;
     }
 
     public static bool CheckValidURLs(string arg)
@@ -59,9 +59,9 @@ public static class CommonValidators
     {
         var isValid = true;
         const string separationCharacters = ";,";
-        var splitEmails = arg.Split(separationCharacters.ToCharArray());
+        var splitValues = arg.Split(separationCharacters.ToCharArray());
         var regex = new Regex(pattern,RegexOptions.IgnoreCase|RegexOptions.Compiled);
-        foreach (var item in splitEmails)
+        foreach (var item in splitValues)
         {
             isValid = regex.IsMatch(item);
             if (!isValid)
