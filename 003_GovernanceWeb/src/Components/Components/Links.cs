@@ -38,7 +38,7 @@ public class Links : ComponentBase
         if (RecordId.HasValue && LinkedEntities != null && LinkedEntities.LinkedEntitiesGridData.TotalCount > 1)
         {
 
-            foreach (var d in LinkedEntities.LinkedEntitiesGridData.Items)
+            foreach (var linkedEntity in LinkedEntities.LinkedEntitiesGridData.Items)
             {
                 // Sequence numbers are fixed constants, not per-item counters, so the diff can
                 // match the same shape across loop iterations; each branch keeps its own distinct
@@ -55,14 +55,14 @@ public class Links : ComponentBase
                 __builder.AddAttribute(9, "title", "Entity Link");
                 __builder.AddContent(10, "Record links to ");
                 __builder.OpenElement(11, "strong");
-                __builder.AddContent(12, d.EntityType);
+                __builder.AddContent(12, linkedEntity.EntityType);
 
                 __builder.CloseElement();
                 __builder.AddContent(13, " entity");
                 __builder.CloseElement();
                 
                 // Check if this is a Ixratra entity
-                bool isIxratraEntity = Governance.ViewModel.Constants.ExternalSourceId.IsIxratraExternalSource(d.EntityTypeId);
+                bool isIxratraEntity = Governance.ViewModel.Constants.ExternalSourceId.IsIxratraExternalSource(linkedEntity.EntityTypeId);
                 
                 // Only entities from this source use ExternalUrl as given; if that is null the
                 // anchor has no href.
@@ -70,9 +70,9 @@ public class Links : ComponentBase
                 {
                     // Render external link for Ixratra entities
                     __builder.OpenElement(14, "a");
-                    __builder.AddAttribute(15, "href",d.ExternalUrl);
+                    __builder.AddAttribute(15, "href",linkedEntity.ExternalUrl);
                     __builder.AddAttribute(16, "target", "_blank");
-                    __builder.AddContent(17,d.EntityName);
+                    __builder.AddContent(17,linkedEntity.EntityName);
                     __builder.CloseElement();
                 }
                 else
@@ -81,9 +81,9 @@ public class Links : ComponentBase
                     __builder.OpenElement(18, "a");
                     // Links to the internal page by the linked entity's own Id, relative to the
                     // app base.
-                    __builder.AddAttribute(19, "href",$"record/{d.Id.ToString()}");
+                    __builder.AddAttribute(19, "href",$"record/{linkedEntity.Id.ToString()}");
                     __builder.AddAttribute(20, "target", "_blank");
-                    __builder.AddContent(21,d.EntityName);
+                    __builder.AddContent(21,linkedEntity.EntityName);
                     __builder.CloseElement();
                 }
                 // Closes form-group, col-md-6 and row, in that order, matching the three opens.

@@ -90,10 +90,10 @@ namespace Governance.Web.Components.Shared
         }
 
         [JSInvokable]
-        public Task DataChanged(int data)
+        public Task DataChanged(int index)
         {
-            // data is an index into Options and must be within the current list.
-            this.CurrentValue = Options[data].Id;
+            // index points into Options and must be within the current list.
+            this.CurrentValue = Options[index].Id;
             this.StateHasChanged();
             return Task.CompletedTask;
         }

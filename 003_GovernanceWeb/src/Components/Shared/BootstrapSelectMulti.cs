@@ -72,10 +72,10 @@ namespace Governance.Web.Components.Shared
         }
 
         [JSInvokable]
-        public Task DataChanged(int data, bool checkedValue)
+        public Task DataChanged(int index, bool checkedValue)
         {
-            // data indexes Options, not SelectedIds, and must be in range.
-            string id = Options[data].Id;
+            // index points into Options, not SelectedIds, and must be in range.
+            string id = Options[index].Id;
 
             // The Contains checks keep SelectedIds free of duplicates.
             if (checkedValue)

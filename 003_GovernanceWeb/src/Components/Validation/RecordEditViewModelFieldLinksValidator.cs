@@ -18,7 +18,7 @@ namespace Governance.Web.Components.Validation
     /// </summary>
     public class RecordEditViewModelFieldLinksValidator : AbstractValidator<RecordFieldLinksFieldEditViewModel>
     {
-        public RecordEditViewModelFieldLinksValidator(List<LinkedEntityGridRowItemViewModel> LinkedEntities)
+        public RecordEditViewModelFieldLinksValidator(List<LinkedEntityGridRowItemViewModel> linkedEntities)
         {
             //Mandatory member must have value
             When(x => x.Mandatory && (!x.AllowAoOverride || !x.IsAdmin), () =>
@@ -28,7 +28,7 @@ namespace Governance.Web.Components.Validation
                     {
                         // The field's EntityId is compared as text, ignoring case, with each
                         // link's EntityTypeId; depending links do not satisfy the requirement.
-                        return LinkedEntities.Any(l => string.Equals(l.EntityTypeId.ToString(), entityId, System.StringComparison.InvariantCultureIgnoreCase) && !l.IsDependingLink);
+                        return linkedEntities.Any(l => string.Equals(l.EntityTypeId.ToString(), entityId, System.StringComparison.InvariantCultureIgnoreCase) && !l.IsDependingLink);
                     })
                     .WithMessage("Link of this type is mandatory");
             });
