@@ -214,7 +214,7 @@ namespace Governance.Web.Components
             {
                 ReloadData();
                 // OnSuccessfulDelete must be set; it is invoked without a null check.
-                OnSuccessfulDelete((record as GridRowItemViewModel).Id);
+                OnSuccessfulDelete(record.Id);
             }
         }
 
@@ -224,8 +224,7 @@ namespace Governance.Web.Components
             // The posted GridOptions carries the paging, sorting and search state. The response
             // replaces GridData entirely.
             var httpResponse = await this.Http.PostAsJsonAsync(url, GridOptions);
-            var res = await httpResponse.Content.ReadFromJsonAsync<PagedViewModel<RecordGridRowItemViewModel>>();
-            GridData = res;
+            GridData = await httpResponse.Content.ReadFromJsonAsync<PagedViewModel<RecordGridRowItemViewModel>>();
             StateHasChanged();
         }
 
@@ -578,8 +577,7 @@ namespace Governance.Web.Components
 
             // The colours must be loaded before the grid renders, because the dropdown formatters
             // read DropDownValueColors at render time.
-            var res = await Http.GetFromJsonAsync<Dictionary<string, string>>($"/api/entities/{EntityId}/dropdownColors");
-            DropDownValueColors = res;
+            DropDownValueColors = await Http.GetFromJsonAsync<Dictionary<string, string>>($"/api/entities/{EntityId}/dropdownColors");
 
             // When linkId is present, recordId must be present too, and both must be valid GUIDs;
             // Guid.Parse throws otherwise.

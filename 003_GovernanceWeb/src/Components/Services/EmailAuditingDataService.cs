@@ -47,8 +47,6 @@ public class EmailAuditingDataService
         var httpResponse = await _httpClient.PostAsJsonAsync("api/EmailAuditing/Body", requestViewModel);
         // A failed request throws here rather than having its error body read as a body response.
         httpResponse.EnsureSuccessStatusCode();
-        var responseViewModel = await httpResponse.Content.ReadFromJsonAsync<GetBodyResponseViewModel>();
-
-        return responseViewModel;
+        return await httpResponse.Content.ReadFromJsonAsync<GetBodyResponseViewModel>();
     }
 }

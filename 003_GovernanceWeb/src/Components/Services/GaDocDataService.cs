@@ -113,9 +113,7 @@ public class GaDocDataService
     public async Task<IEnumerable<DocumentCategoryViewModel>> GetPossibleCategories()
     {
 
-        var response = await _httpClient.GetFromJsonAsync<IEnumerable<DocumentCategoryViewModel>>("api/document/categories");
-
-        return response;
+        return await _httpClient.GetFromJsonAsync<IEnumerable<DocumentCategoryViewModel>>("api/document/categories");
     }
 
     public async Task<DocumentManagementRecordViewModel> UploadNewDocument(AddNewDocumentViewModel viewModel, MultipartFormDataContent formContent)
@@ -136,7 +134,6 @@ public class GaDocDataService
         var result = await _httpClient.PostAsync($"api/document", mpFormContent);
 
         // A refused upload gives null, which the callers take as a failed upload.
-        var response = result.IsSuccessStatusCode ? await result.Content.ReadFromJsonAsync<DocumentManagementRecordViewModel>() : null;
-        return response;
+        return result.IsSuccessStatusCode ? await result.Content.ReadFromJsonAsync<DocumentManagementRecordViewModel>() : null;
     }
 }
