@@ -39,12 +39,12 @@ public partial class CreateNewWorkflowTeamModal : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<GA.Shared.UI.Blazor.GaModalEdit>(0);
-        __builder.AddAttribute(1, "Title", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_isEditingExisting ? "Edit Existing Workflow Team" : "Create New Workflow Team"));
-        __builder.AddAttribute(2, "SaveCallback", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new Func<Task>(CreateNewTeam))));
-        __builder.AddAttribute(3, "SaveButtonName", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_isEditingExisting ? "Update Team" : "Create Team"));
-        __builder.AddAttribute(4, "DeleteButtonName", (object?)"Delete Team");
-        __builder.AddAttribute(5, "DeleteCallback", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new Func<Task>(DeleteTeam))));
-        __builder.AddAttribute(6, "DeleteDisabled", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!_isEditingExisting));
+        __builder.AddAttribute(1, "Title", _isEditingExisting ? "Edit Existing Workflow Team" : "Create New Workflow Team");
+        __builder.AddAttribute(2, "SaveCallback", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new Func<Task>(CreateNewTeam)));
+        __builder.AddAttribute(3, "SaveButtonName", _isEditingExisting ? "Update Team" : "Create Team");
+        __builder.AddAttribute(4, "DeleteButtonName", "Delete Team");
+        __builder.AddAttribute(5, "DeleteCallback", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new Func<Task>(DeleteTeam)));
+        __builder.AddAttribute(6, "DeleteDisabled", !_isEditingExisting);
         __builder.AddAttribute(7, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.AddMarkupContent(8, "\r\n");
             // While loading, the fields and grid are not rendered, so _gaGrid is not captured
@@ -60,19 +60,19 @@ public partial class CreateNewWorkflowTeamModal : ComponentBase
             {
                 __builder2.AddContent(12, "        ");
                 __builder2.OpenComponent<GA.Shared.UI.Blazor.GaTextInput>(13);
-                __builder2.AddAttribute(14, "Mandatory", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddAttribute(15, "ControlSize", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GA.Shared.UI.Blazor.ControlSize>(GA.Shared.UI.Blazor.ControlSize.Normal));
-                __builder2.AddAttribute(16, "Label", (object?)"Team Name");
-                __builder2.AddAttribute(17, "Field", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_model.WorkflowQueueName));
-                __builder2.AddAttribute(18, "FieldChanged", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _model.WorkflowQueueName = __value, _model.WorkflowQueueName))));
+                __builder2.AddAttribute(14, "Mandatory", true);
+                __builder2.AddAttribute(15, "ControlSize", GA.Shared.UI.Blazor.ControlSize.Normal);
+                __builder2.AddAttribute(16, "Label", "Team Name");
+                __builder2.AddAttribute(17, "Field", _model.WorkflowQueueName);
+                __builder2.AddAttribute(18, "FieldChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _model.WorkflowQueueName = __value, _model.WorkflowQueueName)));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(19, "\r\n        ");
                 __builder2.OpenComponent<GA.Shared.UI.Blazor.GaTextInput>(20);
-                __builder2.AddAttribute(21, "Mandatory", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddAttribute(22, "ControlSize", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GA.Shared.UI.Blazor.ControlSize>(GA.Shared.UI.Blazor.ControlSize.Normal));
-                __builder2.AddAttribute(23, "Label", (object?)"Team Email");
-                __builder2.AddAttribute(24, "Field", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_model.WorkflowQueueEmail));
-                __builder2.AddAttribute(25, "FieldChanged", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _model.WorkflowQueueEmail = __value, _model.WorkflowQueueEmail))));
+                __builder2.AddAttribute(21, "Mandatory", true);
+                __builder2.AddAttribute(22, "ControlSize", GA.Shared.UI.Blazor.ControlSize.Normal);
+                __builder2.AddAttribute(23, "Label", "Team Email");
+                __builder2.AddAttribute(24, "Field", _model.WorkflowQueueEmail);
+                __builder2.AddAttribute(25, "FieldChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _model.WorkflowQueueEmail = __value, _model.WorkflowQueueEmail)));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(26, "\r\n        ");
                 __builder2.OpenElement(27, "div");
@@ -118,27 +118,27 @@ public partial class CreateNewWorkflowTeamModal : ComponentBase
                 __builder2.CloseElement();
                 __builder2.AddMarkupContent(56, "\r\n        ");
                 __builder2.OpenComponent<GA.Shared.UI.Blazor.GaDataGrid<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>>(57);
-                __builder2.AddAttribute(58, "LoadData", (object?)new GA.Shared.UI.Blazor.GaDataGrid<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>.GetData(LoadGridData));
-                __builder2.AddAttribute(59, "PageSize", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(_pageSize));
-                __builder2.AddAttribute(60, "AllowFiltering", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-                __builder2.AddAttribute(61, "AllowFilterToggle", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                __builder2.AddAttribute(58, "LoadData", new GA.Shared.UI.Blazor.GaDataGrid<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>.GetData(LoadGridData));
+                __builder2.AddAttribute(59, "PageSize", _pageSize);
+                __builder2.AddAttribute(60, "AllowFiltering", false);
+                __builder2.AddAttribute(61, "AllowFilterToggle", true);
                 __builder2.AddAttribute(62, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(63, "\r\n            ");
                     __builder3.OpenComponent<GA.Shared.UI.Blazor.GaDataGridColumn<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>>(64);
-                    __builder3.AddAttribute(65, "Width", (object?)"30em");
-                    __builder3.AddAttribute(66, "Property", (object?)"Username");
-                    __builder3.AddAttribute(67, "Title", (object?)"Username");
+                    __builder3.AddAttribute(65, "Width", "30em");
+                    __builder3.AddAttribute(66, "Property", "Username");
+                    __builder3.AddAttribute(67, "Title", "Username");
                     __builder3.CloseComponent();
                     __builder3.AddMarkupContent(68, "\r\n            ");
                     __builder3.OpenComponent<GA.Shared.UI.Blazor.GaDataGridColumn<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>>(69);
-                    __builder3.AddAttribute(70, "Width", (object?)"30em");
-                    __builder3.AddAttribute(71, "Property", (object?)"TimeAddedToQueue");
-                    __builder3.AddAttribute(72, "Title", (object?)"Time Added To Queue");
+                    __builder3.AddAttribute(70, "Width", "30em");
+                    __builder3.AddAttribute(71, "Property", "TimeAddedToQueue");
+                    __builder3.AddAttribute(72, "Title", "Time Added To Queue");
                     __builder3.CloseComponent();
                     __builder3.AddMarkupContent(73, "\r\n            ");
                     __builder3.OpenComponent<GA.Shared.UI.Blazor.GaDataGridColumn<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>>(74);
-                    __builder3.AddAttribute(75, "Width", (object?)"10em");
-                    __builder3.AddAttribute(76, "Title", (object?)"");
+                    __builder3.AddAttribute(75, "Width", "10em");
+                    __builder3.AddAttribute(76, "Title", "");
                     __builder3.AddAttribute(77, "StaticTemplate", (Microsoft.AspNetCore.Components.RenderFragment<Governance.ViewModel.Workflows.WorkflowQueueUserAssignmentViewModel>)((assignedUser) => (__builder4) => {
                         __builder4.AddMarkupContent(78, "\r\n                    ");
                         __builder4.OpenElement(79, "button");

@@ -27,8 +27,8 @@ public partial class CreateNewWorkflowTemplate : ComponentBase
         __builder.AddAttribute(1, "MainPageArea", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.AddMarkupContent(2, "\r\n        ");
             __builder2.OpenComponent<WorkflowTemplateEditPanel>(3);
-            __builder2.AddAttribute(4, "WorkflowTemplateViewModel", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Governance.ViewModel.Workflows.WorkflowTemplateViewModel>(_workflowTemplateViewModel));
-            __builder2.AddAttribute(5, "NewTemplate", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+            __builder2.AddAttribute(4, "WorkflowTemplateViewModel", _workflowTemplateViewModel);
+            __builder2.AddAttribute(5, "NewTemplate", true);
             __builder2.AddComponentReferenceCapture(6, (__value) => {
                                                                                           _workflowTemplateEditPanel = (WorkflowTemplateEditPanel)__value;
             }
@@ -40,7 +40,7 @@ public partial class CreateNewWorkflowTemplate : ComponentBase
         __builder.AddAttribute(8, "Actions", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.AddMarkupContent(9, "\r\n        ");
             __builder2.OpenComponent<GA.Shared.UI.Blazor.GaActionLink>(10);
-            __builder2.AddAttribute(11, "ActionCallBack", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => CreateWorkflowTemplate(false))));
+            __builder2.AddAttribute(11, "ActionCallBack", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => CreateWorkflowTemplate(false)));
             __builder2.AddAttribute(12, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 __builder3.AddContent(13, "Create");
             }
@@ -48,7 +48,7 @@ public partial class CreateNewWorkflowTemplate : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(14, "\r\n        ");
             __builder2.OpenComponent<GA.Shared.UI.Blazor.GaActionLink>(15);
-            __builder2.AddAttribute(16, "ActionCallBack", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => CreateWorkflowTemplate(true))));
+            __builder2.AddAttribute(16, "ActionCallBack", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => CreateWorkflowTemplate(true)));
             __builder2.AddAttribute(17, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 __builder3.AddContent(18, "Create and Close");
             }
@@ -56,7 +56,7 @@ public partial class CreateNewWorkflowTemplate : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(19, "\r\n        ");
             __builder2.OpenComponent<GA.Shared.UI.Blazor.GaActionLink>(20);
-            __builder2.AddAttribute(21, "ActionCallBack", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, CancelAction)));
+            __builder2.AddAttribute(21, "ActionCallBack", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, CancelAction));
             __builder2.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 __builder3.AddContent(23, "Cancel");
             }
