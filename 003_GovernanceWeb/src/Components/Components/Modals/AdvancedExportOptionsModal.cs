@@ -37,7 +37,7 @@ namespace Governance.Web.Components.Components.Modals
         {
             __builder.OpenComponent<global::GA.Shared.UI.Blazor.GaModalEdit>(0);
             __builder.AddAttribute(1, "Title", "Advanced Export to Excel");
-            __builder.AddAttribute(2, "SaveCallback", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new global::System.Func<global::System.Threading.Tasks.Task>(ExportButtonPressed))));
+            __builder.AddAttribute(2, "SaveCallback", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new global::System.Func<global::System.Threading.Tasks.Task>(ExportButtonPressed)));
             __builder.AddAttribute(3, "SaveButtonName", "Export");
             __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.AddMarkupContent(5, "<div class=\"col-12 mb-3\"><p>To export, please select the columns you would like in the order you would like them to appear. Click on or drag from the left list to add to the selected output. Click on the right list to remove. Drag to reorder.</p></div>\r\n    ");

@@ -35,31 +35,31 @@ namespace Governance.Web.Components.Components.Modals
         {
             __builder.OpenComponent<global::GA.Shared.UI.Blazor.GaModalEdit>(0);
             __builder.AddAttribute(1, "Title", "Print Record");
-            __builder.AddAttribute(2, "SaveCallback", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new global::System.Func<global::System.Threading.Tasks.Task>(PrintButtonPressed))));
+            __builder.AddAttribute(2, "SaveCallback", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, new global::System.Func<global::System.Threading.Tasks.Task>(PrintButtonPressed)));
             __builder.AddAttribute(3, "SaveButtonName", "Print");
             __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.AddMarkupContent(5, "<div class=\"col-12 mb-3\">\r\n        Please select the user you would like to print the record for. This will print the record to PDF but only showing fields and data that the specified user would be able to see if they were accessing Monarch.\r\n    </div>\r\n    ");
                 __builder2.OpenComponent<GA.Shared.UI.Blazor.GaDropdownInput<Governance.ViewModel.Identity.UserInfo, System.Nullable<System.Guid>>>(6);
-                __builder2.AddAttribute(7, "ControlSize", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GA.Shared.UI.Blazor.ControlSize>(GA.Shared.UI.Blazor.ControlSize.is_medium));
+                __builder2.AddAttribute(7, "ControlSize", GA.Shared.UI.Blazor.ControlSize.is_medium);
                 // Users are fetched on demand through LoadData using the typed filter text. Count
                 // is the size of the list most recently loaded.
-                __builder2.AddAttribute(8, "LoadData", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<GA.Shared.UI.Blazor.GaLoadDataArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<GA.Shared.UI.Blazor.GaLoadDataArgs>(this, new global::System.Func<GA.Shared.UI.Blazor.GaLoadDataArgs, global::System.Threading.Tasks.Task>(UpdatePossibleUsers))));
-                __builder2.AddAttribute(9, "Count", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(_possibleUsers.Count));
-                __builder2.AddAttribute(10, "AllowFiltering", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddAttribute(11, "Mandatory", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                __builder2.AddAttribute(8, "LoadData", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<GA.Shared.UI.Blazor.GaLoadDataArgs>(this, new global::System.Func<GA.Shared.UI.Blazor.GaLoadDataArgs, global::System.Threading.Tasks.Task>(UpdatePossibleUsers)));
+                __builder2.AddAttribute(9, "Count", _possibleUsers.Count);
+                __builder2.AddAttribute(10, "AllowFiltering", true);
+                __builder2.AddAttribute(11, "Mandatory", true);
                 __builder2.AddAttribute(12, "Label", "User to print as");
                 // _model is dereferenced here, so it has to exist before this renders. Open
                 // creates it.
-                __builder2.AddAttribute(13, "Field", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Guid>>(_model!.PrintAsUserId));
-                __builder2.AddAttribute(14, "FieldChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Nullable<System.Guid>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Guid>>(this, new global::System.Func<System.Nullable<System.Guid>, global::System.Threading.Tasks.Task>(async (System.Nullable<System.Guid> val) => {
+                __builder2.AddAttribute(13, "Field", _model!.PrintAsUserId);
+                __builder2.AddAttribute(14, "FieldChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Guid>>(this, new global::System.Func<System.Nullable<System.Guid>, global::System.Threading.Tasks.Task>(async (System.Nullable<System.Guid> val) => {
                     await SelectedUserChanged(val);
-                }))));
-                __builder2.AddAttribute(15, "Values", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<Governance.ViewModel.Identity.UserInfo>>(_possibleUsers));
+                })));
+                __builder2.AddAttribute(15, "Values", _possibleUsers);
                 // These strings are read as property names of UserInfo, so they must match
                 // UserName and UserId exactly.
                 __builder2.AddAttribute(16, "TextProperty", "UserName");
                 __builder2.AddAttribute(17, "ValueProperty", "UserId");
-                __builder2.AddAttribute(18, "AllowClear", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                __builder2.AddAttribute(18, "AllowClear", true);
                 __builder2.AddAttribute(19, "Placeholder", "Select a User");
                 __builder2.CloseComponent();
             }));
