@@ -50,6 +50,27 @@ public partial class WorkflowsTests
     }
 
     [Fact]
+    public void TaskWhoseTwoOutcomesLeadToOneNextStepOpensAndCompletesWithTheSecond()
+    {
+        var template = AddTemplate(AddTeam("Reviewers", Store.FindUser(AdminName)));
+        var review = template.WorkflowTaskTemplates.First();
+        review.TaskOutcomes.Last().ResultingTaskId = template.WorkflowTaskTemplates.Last().WorkflowTaskTemplateId;
+        var workflow = Start(template);
+        Store.TakeOwnership(workflow.Tasks.Single().WorkflowTaskId, Store.FindUser(AdminName));
+        SignIn();
+        var page = OpenTask("Review");
+
+        Click(page, ".modal-footer", "Task Completed...");
+        page.WaitForState(() => page.FindComponents<RadzenRadioButtonList<Guid>>().Count == 1);
+        var outcomes = page.FindComponent<RadzenRadioButtonList<Guid>>();
+        outcomes.InvokeAsync(() => outcomes.Instance.ValueChanged.InvokeAsync(review.TaskOutcomes.Last().WorkflowTaskOutcomeId));
+        page.WaitForAssertion(() => Assert.Contains("Next Task: Sign off", page.Markup));
+        Click(page, ".modal-footer", "Confirm");
+        page.WaitForAssertion(() => Assert.NotNull(Row(page, "Sign off")));
+        Assert.Equal(review.TaskOutcomes.Last().WorkflowTaskOutcomeId, workflow.Tasks.First().CompletedTaskOutcomeId);
+    }
+
+    [Fact]
     public void TasksChangeTheDueDateAndReassignForAnAdministrator()
     {
         var bob = AddUser("bob", "User");

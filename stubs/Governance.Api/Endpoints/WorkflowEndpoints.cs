@@ -103,7 +103,7 @@ public static class WorkflowEndpoints
         {
             lock (store.Sync)
             {
-                return workflowTaskTemplateIds.Select(store.FindTaskTemplate).Where(t => t != null).Select(store.TaskTemplateView).ToList();
+                return workflowTaskTemplateIds.Distinct().Select(store.FindTaskTemplate).Where(t => t != null).Select(store.TaskTemplateView).ToList();
             }
         });
         workflows.MapGet("tasks/templates/{taskTemplateId:guid}", (Guid taskTemplateId, GovernanceStore store) =>

@@ -694,8 +694,8 @@ namespace Governance.Web.Client.Pages.Workflows
                         .Where(to => to.ResultingTaskId.HasValue)
                         .Select(to => to.ResultingTaskId.Value));
 
-                // Null templates are skipped. ToDictionary throws if two outcomes lead to the same
-                // resulting template id, because the ids would collide as keys.
+                // Null templates are skipped. The server answers each asked template once, even when
+                // two outcomes lead to the same one, so the ids are unique keys.
                 _resultingTasks = resultingTaskTemplates
                     .Where(x => x != null)
                     .ToDictionary(x => x.WorkflowTaskTemplateId, x => x);
